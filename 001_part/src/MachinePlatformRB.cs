@@ -1,0 +1,106 @@
+using UnityEngine;
+
+/// <summary>
+/// Same ping-pong patrol as MachinePlatform, but moves through the Rigidbody so physics contacts
+/// follow the platform.
+/// </summary>
+[System.Serializable]
+public class MachinePlatformRB: MachineToggle {
+    public Transform platform;
+    public Rigidbody platformRB;
+    public Transform[] waypoints;
+    public int currentWaypoint; //current waypoints
+    public float moveSpeed = 1;
+    public float rotateSpeed = 1;
+    /// <summary>
+    /// Determines whether platform path is reversed or not, pingpong
+    /// </summary>
+    [Tooltip("Determines whether platform path is reversed or not, pingpong")]
+    bool state = true;
+    //Gizmos
+    public float gizmoRadius = 0.25f;
+    public Color gizmoColor = Color.yellow;
+    public bool displayGizmos = true;
+    public bool teleportOnStart = true;
+
+
+    public virtual void Update()
+    {
+        if (activated)
+            WaypointPatrol();
+    }
+    //Setup is called via Start()
+    public override void Setup()
+    {
+        if (teleportOnStart)
+
+            TeleportToWaypoint(currentWaypoint);
+    }
+    public virtual void TeleportToWaypoint(int a)
+    {
+        platform.position = waypoints[a].position;
+        platform.rotation = waypoints[a].rotation;
+    }
+    //The code for activating a platform and making it follow the waypoints
+    public virtual void WaypointPatrol()
+    {
+        //Move towards next waypoint
+        MoveToWaypointRB();
+        //Measure how close it has gotten to waypoint
+        float distance = Vector3.Distance(platform.position, waypoints[currentWaypoint].position);
+        //If its reached final waypoint, reverse direction
+        if (distance < 0.05f)
+        {
+            SelectWaypoint();
+
+        }
+    }
+    public virtual void SelectWaypoint()
+    {
+        //Prevent the platform from going to a negative number
+        bool reverseState = true;
+        if (state == false && currentWaypoint == waypoints.Length - 1)
+            state = !state;
+        if (state == reverseState && currentWaypoint == 0)
+            state = !state;
+
+        if (state == false)
+            currentWaypoint++;
+        if (state == reverseState)
+            currentWaypoint--;
+    }
+    public virtual void MoveToWaypoint()
+    {
+        //How much to move and rotate this frame
+        float moveDelta = moveSpeed * Time.deltaTime;
+        float rotateDelta = rotateSpeed * Time.deltaTime;
+        //Travel or Rotate towards next waypoint
+        platform.position = Vector3.MoveTowards(platform.position, waypoints[currentWaypoint].position, moveDelta);
+        platform.up = Vector3.RotateTowards(platform.up, waypoints[currentWaypoint].up, rotateDelta, 0);
+    }
+
+    public virtual void MoveToWaypointRB()
+    {
+        //How much to move and rotate this frame
+        float moveDelta = moveSpeed * Time.deltaTime;
+        float rotateDelta = rotateSpeed * Time.deltaTime;
+        //Travel or Rotate towards next waypoint
+        platformRB.MovePosition(platform.position + (waypoints[currentWaypoint].position - platform.position).normalized * moveDelta);
+        platform.up = Vector3.RotateTowards(platform.up, waypoints[currentWaypoint].up, rotateDelta, 0);
+    }
+    public virtual void OnDrawGizmos()
+    {
+        //Draw From Start to Finish
+        if (displayGizmos && waypoints.Length > 0)
+        {
+            Gizmos.color = gizmoColor;
+            for (int i = 0; i < waypoints.Length; i++)
+            {
+                if(waypoints[i] != null)
+                    Gizmos.DrawWireSphere(waypoints[i].position, gizmoRadius);
+                if (i + 1 < waypoints.Length)
+                    Gizmos.DrawLine(waypoints[i].position, waypoints[i + 1].position);
+            }
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using System;
+
+[System.Serializable]
+public class MenuPauseWindow : BaseMenu
+{
+	/// <summary>
+	/// Static, so the pause state is shared by every instance.
+	/// </summary>
+	[NonSerialized]
+	internal static bool menuState;
+	public bool hideMouse = true;
+	public BaseMenu mainPanel;
+	public virtual void Awake()
+	{
+		SubscribeEvents ();
+		if (buttonClose != null)
+		{
+			buttonClose.onClick.AddListener(TogglePause);
+		}
+		// Opening or closing the window drives mainPanel, and closing also closes its sub-panels.
+		onOpen.AddListener(mainPanel.OpenPanel);
+		onClose.AddListener(mainPanel.ClosePanel);
+		onClose.AddListener(mainPanel.CloseAllSubPanels);
+        
+	}
+	public virtual void Start()
+	{
+		// The cursor stays visible in the editor and is always hidden in builds, overriding the
+		// inspector value.
+		if (Application.isEditor)
+		{
+			hideMouse = false;
+		}
+		if (!Application.isEditor)
+		{
+			hideMouse = true;
+		}
+		if (hideMouse)
+		{
+			StateUtilities.CursorSet (false);
+		}
+	}
+	public virtual void Update()
+	{
+		if (Input.GetButtonDown("1 Start Button"))
+		{
+			TogglePause ();
+		}
+	}
+	public virtual void TogglePause()
+	{
+		bool state = true;
+		// Flips first, so each call alternates between open and close.
+		menuState = !menuState;
+		if (menuState == state)
+		{
+			OpenPanel ();
+			StateUtilities.SetPause (true);
+			StateUtilities.CursorSet(true);
+		}
+		else if (menuState == !state)
+		{
+			Debug.Log ("ClosePanel");
+			StartCoroutine (Delayed ());
+		}
+	}
+	public virtual IEnumerator Delayed()
+	{
+		bool state = true;
+		float temp = 0;
+		// Waits about 0.05 s of unscaled time, because scaled time is stopped while paused, so the
+		// button press that closes the menu is not also seen as game input.
+		while (temp < 0.05f)
+		{
+			temp += Time.unscaledDeltaTime;
+			yield return null;
+		}	
+		StateUtilities.SetPause (false);
+		if (hideMouse == state)
+		{
+			StateUtilities.CursorSet (false);
+		}
+		Debug.Log ("ClosePanel");
+		ClosePanel ();
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class DetachParent : MonoBehaviour
+{
+	void Start ()
+	{ 
+	}
+	
+	void Update ()
+	{
+		
+	}
+}

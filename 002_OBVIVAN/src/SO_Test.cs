@@ -1,0 +1,17 @@
+using UnityEngine;
+
+
+
+public class SO_Test
+{
+    
+    private void Start()
+    {
+        
+    }
+
+    private void Update()
+    {
+        
+    }
+}
