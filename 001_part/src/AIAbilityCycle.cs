@@ -16,7 +16,7 @@ public class AIAbilityCycle
 	public float randomRange = 0.5f;
 	public float currentTime;
 //ACTIONS========================
-	public Boo.Lang.ICallable action;
+	public System.Action action;
 	public UnityEvent onComplete;
 	
 public virtual IEnumerator StartBehavior ()
@@ -40,7 +40,7 @@ public virtual IEnumerator StartBehavior ()
 		currentTime = UnityEngine.Random.Range(this.time - this.randomRange, this.time + this.randomRange);
 		
 		if(action != null)
-			action.Call(new object[0]);
+			action();
 		
 		if(onComplete != null)
 		onComplete.Invoke();

@@ -202,6 +202,6 @@ public class ActivationTrigger : MonoBehaviour
 
     public virtual void SetState(bool cState)
     {
-        state.state = cState;
+        state.SetState(cState);
     }
 }

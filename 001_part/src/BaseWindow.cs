@@ -40,6 +40,10 @@ public class BaseWindow : MonoBehaviour
 		if (s == state)  ClosePanel();
 		if (s == !state) OpenPanel();
 	}
+	public virtual void Awake()
+	{
+		SubscribeWindowEvents();
+	}
 	public virtual void SubscribeWindowEvents()
 	{
 		if (buttonClose != null)

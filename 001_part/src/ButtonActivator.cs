@@ -14,7 +14,7 @@ public class ButtonActivator: MonoBehaviour {
     public float radius = 1.0f;
     public LayerMask layerMask;
     public UnityEvent action;
-    UnityEvent actionFailed;
+    public UnityEvent actionFailed;
     bool canUse = true;
     [Tooltip("Cooldown time before player can activate it again")]
     public float delay = 1.0f;
@@ -59,7 +59,8 @@ public class ButtonActivator: MonoBehaviour {
                     //If ButtonActivator can interact, invoke Action, otherwise invoke ActionFailed
                     Activate();
                     //Start cooldown
-                    StartCoroutine(Timer());
+                    StopCoroutine("Timer");
+                    StartCoroutine("Timer");
                 }
             }
         }
@@ -67,8 +68,7 @@ public class ButtonActivator: MonoBehaviour {
     //Determines whether or not to trigger the ActivatorEvent
     public virtual void Activate()
     {
-        // During cooldown a press invokes actionFailed instead, which stays null unless assigned
-        // from code because the field is private.
+        // During cooldown a press invokes actionFailed instead.
         if (canUse)
         {
             //Player Button press invokes UnityEvents

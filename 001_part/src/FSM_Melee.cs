@@ -63,4 +63,7 @@ public class FSM_Melee : MonoBehaviour, IWeapon
 	{
 		return null;
 	}
+	public virtual void WeaponReset()
+	{
+	}
 }

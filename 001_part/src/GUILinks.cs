@@ -32,7 +32,7 @@ public class GUILinks : MonoBehaviour{
 	}
 
 	void OnGUI(){
-
+		SocialMediaLinks();
 	}
 
 	/// <summary>

@@ -15,11 +15,11 @@ public UnityEvent onComplete;
 public class GeneralTimer
 {
 	public bool state;
-	bool timerCancel;
+	int run;
 	public float duration = 1.0f;
-	public Boo.Lang.ICallable onStart;
-	public Boo.Lang.ICallable onCancel;
-	public Boo.Lang.ICallable onComplete;
+	public System.Action onStart;
+	public System.Action onCancel;
+	public System.Action onComplete;
 	
 	public TimerEvents timerEvents;
 
@@ -29,24 +29,18 @@ public class GeneralTimer
 		// start events.
 		CancelTimer();
 		
-		// Must follow CancelTimer, which sets the flag; otherwise the new coroutine would exit at
-		// once.
-		timerCancel = false;
-		
 		obj.StartCoroutine(Timer(duration));
 		
 		if(timerEvents.onStart != null)
 		timerEvents.onStart.Invoke();
 		
 		if(onStart != null)
-		onStart.Call(new object[0]);
+		onStart();
 	}
 	
 	public virtual void StartTimer ( MonoBehaviour obj , float dur )
 	{
 		CancelTimer();
-		
-		timerCancel = false;
 		
 		obj.StartCoroutine(Timer(dur));
 		
@@ -54,7 +48,7 @@ public class GeneralTimer
 		timerEvents.onStart.Invoke();
 		
 		if(onStart != null)
-		onStart.Call(new object[0]);
+		onStart();
 	}
 	
 	public virtual void CancelTimer (){
@@ -64,27 +58,28 @@ public class GeneralTimer
 	
 	public virtual void Cancel (){
 	
-		timerCancel = true;
+		run++;
 		
 		if(timerEvents.onCancel != null)
 		timerEvents.onCancel.Invoke();
 		
 		if(onCancel != null)
-		onCancel.Call(new object[0]);
+		onCancel();
 		
 		state = false;
 	}
 	
 /// <summary>
-/// Completion events fire only when the countdown ends without a cancel. A cancelled coroutine
-/// stops at its next frame check.
+/// Completion events fire only when the countdown ends without a cancel. A cancelled or restarted
+/// run stops at its next frame check and leaves state alone.
 /// </summary>
 public virtual IEnumerator Timer ( float dur  )
 {
 	float currentTime = dur;
+	int id = run;
 	
 	state = false;
-	while(currentTime > 0 && timerCancel == false)
+	while(currentTime > 0 && run == id)
 	{
 	// state is true only while counting down, and is cleared on completion or cancel.
 	state = true;
@@ -93,15 +88,14 @@ public virtual IEnumerator Timer ( float dur  )
 	yield return null;
 	}
 	
-	state = false;
-	
-	if(timerCancel == false)
+	if(run == id)
 	{
+	state = false;
 	if(timerEvents.onComplete != null)
 	timerEvents.onComplete.Invoke();
 	
 	if(onComplete != null)
-	onComplete.Call(new object[0]);
+	onComplete();
 	}
 }
 	

@@ -50,6 +50,11 @@ public class GenericProjectile : MonoBehaviour
 		Death ();
 	}
 
+	public virtual void SetDamage (Damager d) 
+	{
+		damage = d;
+	}
+
 	public virtual void Death () 
 	{
 		destruction.Death (gameObject);

@@ -11,7 +11,7 @@ public class GreebleMeshRenderConfig : MonoBehaviour{
 	public virtual void SetMeshRenderSettings(){
 		// Every child Transform is visited, including inactive ones and this object itself.
 		Component[] allComponents;
-		allComponents = gameObject.GetComponentsInChildren (typeof(Transform));
+		allComponents = gameObject.GetComponentsInChildren (typeof(Transform), true);
 		MeshRenderer tempM;
 		foreach (Transform t in allComponents) {
 			tempM = t.GetComponent<MeshRenderer>();

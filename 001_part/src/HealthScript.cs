@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Events;
 
 [Serializable]
-public class HealthScript : MonoBehaviour, IKillable, IHasSubObjects
+public class HealthScript : MonoBehaviour, IKillable, IHasSubObjects, IDamageable
 {
 	public HealthBasic healthBasic;
 	public Destruction destruction;

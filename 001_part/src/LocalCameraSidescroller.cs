@@ -8,6 +8,17 @@ public class LocalCameraSidescroller
 	[HideInInspector] public Transform localCamera;
 	public string localCamName;
 	
+	/// <summary>
+	/// Makes a copy of cameraPrefab at the scene root; localCamera is its child named localCamName,
+	/// or its first child when none has that name.
+	/// </summary>
+	public virtual void InstantiateLocalCam ()
+	{
+		localCameraParent = (Object.Instantiate(cameraPrefab) as GameObject).transform;
+		localCamera = localCameraParent.GetChild(0);
+		foreach (Transform t in localCameraParent) if (t.name == localCamName) { localCamera = t; break; }
+	}
+	
 	public virtual void FollowPlayer ( Transform obj )
 	{
 		//Main localCameraParent Bind, Binds to the player Agent's Transform. Handles Position Only

@@ -27,14 +27,14 @@ public class MachineRelay: MachineToggle {
         //Invokes Activate on all machines
         foreach (MachineToggle machine in machines)
         {
-            machine.Activate();
+            machine.Toggle(true);
         }
     }
     public virtual void DeactivateAll()
     {
         foreach (MachineToggle machine in machines)
         {
-            machine.Deactivate();
+            machine.Toggle(false);
         }
     }
 }

@@ -15,6 +15,7 @@ public class MenuPauseWindow : BaseMenu
 	public BaseMenu mainPanel;
 	public virtual void Awake()
 	{
+		menuState = false;
 		SubscribeEvents ();
 		if (buttonClose != null)
 		{

@@ -86,6 +86,7 @@ public class PlatformParenting2 : MonoBehaviour
 
 	public virtual void OnDisable()
 	{
+		ClearAll();
 	}
 
 	/// <summary>

@@ -81,6 +81,7 @@ public class SS_Typewriter : MonoBehaviour
 
         typewriterUI.titleText.text = sequence.currentClip.typewriterSettings.title;
         typewriterUI.textImage.texture = sequence.currentClip.typewriterSettings.image;
+        typewriterUI.textImage.enabled = sequence.currentClip.typewriterSettings.image != null;
         StartCoroutine("TypeWriter", sequence.currentClip.typewriterSettings.mainText);
     }
 

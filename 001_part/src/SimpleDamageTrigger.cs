@@ -33,6 +33,11 @@ public class SimpleDamageTrigger : MonoBehaviour
 		Death();
     }
 
+	public virtual void SetDamage(Damager d)
+	{
+		damage = d;
+	}
+
     public virtual void Death()
     {
         // Explosion ded

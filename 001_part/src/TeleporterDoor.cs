@@ -40,7 +40,7 @@ public class TeleporterDoor : MonoBehaviour
     // Activate animation
     public IEnumerator BeginTeleport()
     {
-        PlayerCharacter charControl = (PlayerCharacter)player.GetComponent(typeof(PlayerCharacter));
+        CutsceneController charControl = (CutsceneController)player.GetComponent(typeof(CutsceneController));
 
         // Set before the first yield, so a second call in the same frame is already rejected.
         activated = true;
@@ -80,7 +80,7 @@ public class TeleporterDoor : MonoBehaviour
     /// </summary>
     IEnumerator EndTeleport()
     {
-        PlayerCharacter charControl = (PlayerCharacter)player.GetComponent(typeof(PlayerCharacter));
+        CutsceneController charControl = (CutsceneController)player.GetComponent(typeof(CutsceneController));
 
         yield return new WaitForSeconds(postDelay);
 

@@ -111,7 +111,7 @@ public class TeleporterDoor01 : MonoBehaviour
 
 	public virtual IEnumerator WalkToLocation()
 	{
-		ce controller = (ce)player.GetComponent(typeof(ce));
+		CutsceneController controller = (CutsceneController)player.GetComponent(typeof(CutsceneController));
 		controller.FreezeCharacter(true);
 		controller.SetLookTarget(walkTo);
 		if (canMoveTo)
@@ -130,7 +130,7 @@ public class TeleporterDoor01 : MonoBehaviour
 	public virtual IEnumerator Teleport()
 	{
 		bool allowTeleport = true;
-		ce controller = (ce)player.GetComponent(typeof(ce));
+		CutsceneController controller = (CutsceneController)player.GetComponent(typeof(CutsceneController));
 		// The teleport fires 3 seconds after the fade begins, while the screen is dark from the
 		// fade that started after fadeOutDelay.
 		yield return new WaitForSeconds(3f + fadeOutDelay);

@@ -117,6 +117,7 @@ public class TextDisplay : MonoBehaviour
 
     public void OpenTextBox(bool open)
     {
+        displayAnim.SetBool("State", open);
     }
 
     // Called externally from an event of some sort

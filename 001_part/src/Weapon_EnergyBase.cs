@@ -110,6 +110,10 @@ public class Weapon_EnergyBase : MonoBehaviour, IWeapon
 		return null;
 	}
 
+	public virtual void WeaponReset () 
+	{
+	}
+
 	/// <summary>
 	/// Runs once per frame; each branch only acts when ammoTimer is idle, so ammoTimer sets the
 	/// step rate. The first matching branch restarts the timer and blocks the branches after it in

@@ -64,6 +64,12 @@ public class Weapon_EnergyMelee : Weapon_EnergyBase, IWeapon
 		{
 			fireState = true;
 		}
+
+		if (!automatic && overheated == false && shootCooldown.state == false) 
+		{
+			FirePrimaryOnce ();
+			if (!infinite) AmmoConsume (ammoConsumeRate);
+		}
 	}
 
 	public override void FirePrimaryStay () 

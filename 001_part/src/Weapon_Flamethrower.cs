@@ -110,7 +110,7 @@ public class Weapon_Flamethrower : Weapon_EnergyBase, IWeapon
 		return null;
 	}
 
-	public virtual void WeaponReset () 
+	public override void WeaponReset () 
 	{
 		Debug.Log ("Weapon Flamethrower Reset");
 		damageDelay.Cancel ();

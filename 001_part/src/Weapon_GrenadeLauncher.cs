@@ -15,14 +15,12 @@ public class Weapon_GrenadeLauncher : MonoBehaviour, IWeapon
 	public Weapon_Selector weaponSelector;
 
 	/// <summary>
-	/// Three calls match the default maxGrenades of 3; if maxGrenades is raised, grenades beyond
-	/// three stay live when this is disabled.
+	/// Every live grenade is detonated when this is disabled; spent entries are pruned first.
 	/// </summary>
 	public virtual void OnDisable ()
 	{
-		grenadeControl.DetonateProjectile ();
-		grenadeControl.DetonateProjectile ();
-		grenadeControl.DetonateProjectile ();
+		grenadeControl.RemoveEmptyProjectiles ();
+		grenadeControl.DetonateAllProjectilesInstant ();
 	}
 
 	public virtual void Awake () 

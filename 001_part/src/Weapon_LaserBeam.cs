@@ -74,21 +74,21 @@ public class Weapon_LaserBeam : Weapon_EnergyBase, IWeapon
 		return null;
 	}
 	
-	public void WeaponReset () {
+	public override void WeaponReset () {
 		Debug.Log("Weapon Laser Reset");
 		
 		damageTimer.Cancel();
 	}
   	
   	
-  	public override void ShootStart() {
+  	public virtual void ShootStart() {
   		if (!overheated) {
 	  		if (!fireState) {
 	  		}
 	  		fireState = true;
 	  	}
   	}
-  	public override void ShootStop() {
+  	public virtual void ShootStop() {
   		fireState = false;
   	}
   
@@ -99,7 +99,7 @@ public class Weapon_LaserBeam : Weapon_EnergyBase, IWeapon
   	/// safety, and damage lands at most once per damageTimer period: a hit applies damage and
   	/// restarts the timer, and further hits are skipped until the timer's state clears.
   	/// </summary>
-  	public override IEnumerator LaserCycle() {
+  	public virtual IEnumerator LaserCycle() {
   		while ( true) {
   			
   			if (fireState && Time.timeScale > 0 && !safety) {
@@ -131,7 +131,7 @@ public class Weapon_LaserBeam : Weapon_EnergyBase, IWeapon
   		}
   	}
   	
-  	public override IEnumerator DamageCycle() {
+  	public virtual IEnumerator DamageCycle() {
   		while (true) {
 	  		if (fireState) {
 	  			RaycastHit hit = DoRaycast();
@@ -145,21 +145,21 @@ public class Weapon_LaserBeam : Weapon_EnergyBase, IWeapon
   	/// Casts up to 2000 units along firespot against layerMask. On a miss the returned hit has a
   	/// null collider, and callers check for that.
   	/// </summary>
-  	public override RaycastHit DoRaycast () {
+  	public virtual RaycastHit DoRaycast () {
   		RaycastHit hit;
   		Physics.Raycast(firespot.position, firespot.forward, out hit, 2000f, layerMask);
   		
   		return hit;
   	}
   	
-  	public override void EnableLaser() {
+  	public virtual void EnableLaser() {
   		laser.enabled = true;
   		flareStart.enabled = true;
   		laserSound.enabled = true;
 		laserSparksControl.EnableLaser();
   	}
   	
-  	public override void DisableLaser() {
+  	public virtual void DisableLaser() {
   		laser.enabled = false;
   		flareStart.enabled = false;
   		laserSound.enabled = false;
@@ -170,7 +170,7 @@ public class Weapon_LaserBeam : Weapon_EnergyBase, IWeapon
   	/// The texture's x scale is half the hit distance, so a hit at 20 units tiles the texture 10
   	/// times. On a miss hit.distance is 0, so the scale is 0.
   	/// </summary>
-  	public override void LaserVFX2(RaycastHit hit) {
+  	public virtual void LaserVFX2(RaycastHit hit) {
   		if (hit.collider != null) {
   			laserEnd.position = hit.point; 
   			laserEnd.rotation = firespot.rotation;

@@ -121,4 +121,7 @@ public class Weapon_MeleeCharacter : MonoBehaviour, IWeapon
 	{
 		return null;
 	}
+	public virtual void WeaponReset()
+	{
+	}
 }

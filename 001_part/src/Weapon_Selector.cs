@@ -71,6 +71,8 @@ public class Weapon_Selector : MonoBehaviour, IWeapon
 		for (int x = 0; x < availableWeapons.Count; x++) if (availableWeapons[x] == allWeapons[a]) SelectWeapon(x);
 	}
 	public void UnlockAllWeapons() {
+		for (int x = 0; x < allWeapons.Count; x++) allWeapons[x].unlockState = true;
+		GetAvailableWeapons();
 	}
 	
 	public void LockWeapon(int a)
@@ -78,7 +80,8 @@ public class Weapon_Selector : MonoBehaviour, IWeapon
 		allWeapons[a].unlockState = false;
 		GetAvailableWeapons();
 		
-		for (int x = 0; x < allWeapons.Count; x ++) if (selectedWeapon == allWeapons[a]) SelectPrevious();
+		if (allWeapons[a].weaponObject != null) allWeapons[a].weaponObject.SetActive(false);
+		if (selectedWeapon == allWeapons[a]) SelectWeapon(currentSelection > 1 ? currentSelection - 1 : availableWeapons.Count - 1);
 	}
 	
 	/// <summary>
@@ -100,7 +103,7 @@ public class Weapon_Selector : MonoBehaviour, IWeapon
 		{
 			GameObject obj = availableWeapons[x].weaponObject;
 			if (obj != null) {
-			
+				obj.SetActive(x == currentSelection);
 			}
 		}
 		

@@ -9,7 +9,7 @@ public class EventTask
 	public string name;
 	public bool state;
 
-	private BoolEvent onSetEvent;
+	public BoolEvent onSetEvent;
 
 	public void SetState(bool a)
 	{

@@ -128,9 +128,6 @@ public class ObjectPoolSystem : MonoBehaviour
 					obj = CreateNew(config.allCategories[a]);
 					obj.SetActive(true);
 					obj.SendMessage("Reset", SendMessageOptions.DontRequireReceiver); 
-					tempObj = pool[i];
-					pool.RemoveAt(i);
-					pool.Insert(0, tempObj);
 					return obj;
 				}
 				else if (poolSize >= config.maxPoolSize && config.allCategories[a].currentAmount < config.allCategories[a].maxAmount && autoExpand)
@@ -146,9 +143,6 @@ public class ObjectPoolSystem : MonoBehaviour
 						obj = CreateNew(config.allCategories[a]);
 						obj.SetActive(true);
 						obj.SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
-						tempObj = pool[i];
-						pool.RemoveAt(i);
-						pool.Insert(0, tempObj);
 						return obj;
 					}
 					else if (pool[i].instance.activeSelf && pool[i].index != a && destroyActive)
@@ -160,9 +154,6 @@ public class ObjectPoolSystem : MonoBehaviour
 						obj = CreateNew(config.allCategories[a]);
 						obj.SetActive(true);
 						obj.SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
-						tempObj = pool[i];
-						pool.RemoveAt(i);
-						pool.Insert(0, tempObj);
 						return obj;
 					}
 				}

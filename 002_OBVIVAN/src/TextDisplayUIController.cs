@@ -112,7 +112,7 @@ public class TextDisplayUIController : MonoBehaviour
 
     public void AddToMessageQueue(string message, float duration)
     {
-
+        MessageQueuePlayer.instance.AddMessage(new MessageQueueObject { messageText = message, duration = duration });
     }
 
 	

@@ -1,0 +1,268 @@
+// Stand-in for Unity's object model (UnityEngine.Object, GameObject, Component, Behaviour,
+// MonoBehaviour, ScriptableObject): a plain host for the scripts, not Unity's code.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+
+	public class Object
+	{
+		[NonSerialized] internal bool destroyed;
+		[NonSerialized] string objName;
+		[NonSerialized] readonly int id = ++nextId;
+		static int nextId;
+
+		public virtual string name { get { return objName; } set { objName = value; } }
+		public HideFlags hideFlags { get; set; }
+		public int GetInstanceID() { return id; }
+
+		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
+		public static bool operator ==(Object a, Object b)
+		{
+			if (IsNull(a) || IsNull(b)) return IsNull(a) && IsNull(b);
+			return ReferenceEquals(a, b);
+		}
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+		public static implicit operator bool(Object o) { return !IsNull(o); }
+		public override bool Equals(object o) { return o is Object ? this == (Object)o : (o == null && destroyed); }
+		public override int GetHashCode() { return id; }
+		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
+		public static void Destroy(Object obj, float t = 0f) { Host.Destroy(obj, t); }
+		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
+			if (go != null) go.transform.root.gameObject.keep = true;
+		}
+
+		public static Object Instantiate(Object original) { return Host.Clone(original, null, false, null); }
+		public static Object Instantiate(Object original, Transform parent) { return Host.Clone(original, parent, false, null); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{ return Host.Clone(original, null, true, t => { t.position = position; t.rotation = rotation; }); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+		{ return Host.Clone(original, parent, true, t => { t.position = position; t.rotation = rotation; }); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		{ return (T)Instantiate((Object)original, position, rotation); }
+
+		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			List<Component> found = Host.AllComponents.Where(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy).ToList();
+			Object[] result = (Object[])Array.CreateInstance(type, found.Count);
+			for (int i = 0; i < found.Count; i++) result[i] = found[i];
+			return result;
+		}
+		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
+	}
+
+	public sealed class GameObject : Object
+	{
+		[NonSerialized] internal List<Component> components = new List<Component>();
+		[NonSerialized] internal bool active = true, prefab, keep;
+		public string tag = "Untagged";
+		public int layer;
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name, params Type[] components)
+		{
+			this.name = name;
+			transform = new Transform();
+			transform.Attach(this);
+			this.components.Add(transform);
+			Host.objects.Add(this);
+			foreach (Type t in components) AddComponent(t);
+		}
+
+		public Transform transform { get; private set; }
+		public GameObject gameObject { get { return this; } }
+		public bool activeSelf { get { return active; } }
+		public bool activeInHierarchy { get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool isStatic { get; set; }
+		internal bool InPrefab { get { return transform.root.gameObject.prefab; } }
+		internal bool Live { get { return !destroyed && !InPrefab && activeInHierarchy; } }
+
+		public void SetActive(bool value)
+		{
+			if (active == value) return;
+			bool before = Live;
+			active = value;
+			Host.ActiveChanged(this, before);
+		}
+
+		public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(Type type)
+		{
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type req in r.types)
+					if (req != null && GetComponent(req) == null) AddComponent(req);
+			Component c = (Component)Activator.CreateInstance(type, true);
+			Serializer.Fill(c);
+			c.Attach(this);
+			components.Add(c);
+			if (Live) Host.Wake(new List<Component> { c });
+			return c;
+		}
+
+		public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
+		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
+		public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
+		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
+		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
+
+		internal IEnumerable<GameObject> Tree()
+		{
+			yield return this;
+			foreach (Transform c in transform.children.ToList())
+				foreach (GameObject g in c.gameObject.Tree()) yield return g;
+		}
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+		{ return Tree().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents(type)).ToArray(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
+		public Component GetComponentInChildren(Type type, bool includeInactive = false) { return GetComponentsInChildren(type, includeInactive).FirstOrDefault(); }
+		public T GetComponentInChildren<T>(bool includeInactive = false) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
+		public Component[] GetComponentsInParent(Type type, bool includeInactive = false)
+		{
+			List<Component> r = new List<Component>();
+			for (Transform t = transform; t != null; t = t.parent)
+				if (includeInactive || t.gameObject.activeInHierarchy) r.AddRange(t.gameObject.GetComponents(type));
+			return r.ToArray();
+		}
+		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return GetComponentsInParent(typeof(T), includeInactive).Cast<T>().ToArray(); }
+		public Component GetComponentInParent(Type type) { return GetComponentsInParent(type).FirstOrDefault(); }
+		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
+
+		public bool CompareTag(string t) { return tag == t; }
+
+		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			if (!activeInHierarchy) return;
+			bool found = false;
+			foreach (Component c in components.ToList())
+				if (!c.destroyed) found |= Host.Call(c, methodName, value, true);
+			if (!found && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+		}
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			for (Transform t = transform; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+		}
+		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			foreach (GameObject g in Tree().ToList()) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+		}
+
+		static IEnumerable<GameObject> Scene() { return Host.objects.Where(g => g.Live).ToList(); }
+		public static GameObject Find(string name)
+		{
+			string leaf = name.Substring(name.LastIndexOf('/') + 1);
+			return Scene().FirstOrDefault(g => g.name == leaf);
+		}
+		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+		public static GameObject FindGameObjectWithTag(string tag) { return Scene().FirstOrDefault(g => g.tag == tag); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) { return Scene().Where(g => g.tag == tag).ToArray(); }
+	}
+
+	public class Component : Object
+	{
+		[NonSerialized] GameObject owner;
+		[NonSerialized] internal bool awoken, started;
+		internal void Attach(GameObject go) { owner = go; }
+
+		public GameObject gameObject { get { return owner; } }
+		public Transform transform { get { return owner.transform; } }
+		public override string name { get { return owner.name; } set { owner.name = value; } }
+		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+		public bool CompareTag(string t) { return owner.tag == t; }
+
+		public Component GetComponent(Type type) { return owner.GetComponent(type); }
+		public T GetComponent<T>() { return owner.GetComponent<T>(); }
+		public Component GetComponent(string type) { return owner.GetComponent(type); }
+		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
+		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
+		public void GetComponents<T>(List<T> results) { owner.GetComponents(results); }
+		public Component GetComponentInChildren(Type type, bool includeInactive = false) { return owner.GetComponentInChildren(type, includeInactive); }
+		public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
+		public Component GetComponentInParent(Type type) { return owner.GetComponentInParent(type); }
+		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
+		public Component[] GetComponentsInParent(Type type, bool includeInactive = false) { return owner.GetComponentsInParent(type, includeInactive); }
+		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return owner.GetComponentsInParent<T>(includeInactive); }
+
+		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
+		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, null, options); }
+		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessageUpwards(methodName, value, options); }
+		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(methodName, value, options); }
+
+		internal virtual bool Runs { get { return owner.Live && !destroyed; } }
+	}
+
+	public class Behaviour : Component
+	{
+		bool on = true;
+		public bool enabled
+		{
+			get { return on; }
+			set
+			{
+				if (on == value) return;
+				on = value;
+				if (!awoken || !gameObject.Live || destroyed) return;
+				if (value) Host.Enable(this); else Host.Call(this, "OnDisable", null, false);
+			}
+		}
+		public bool isActiveAndEnabled { get { return on && gameObject.activeInHierarchy; } }
+		internal override bool Runs { get { return on && base.Runs; } }
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		public bool useGUILayout { get; set; }
+		public static void print(object message) { Debug.Log(message); }
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return Host.Start(this, routine, null); }
+		public Coroutine StartCoroutine(string methodName, object value = null)
+		{
+			System.Reflection.MethodInfo m = Host.Find(GetType(), methodName, value == null ? 0 : 1);
+			return Host.Start(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }), methodName);
+		}
+		public void StopCoroutine(string methodName) { Host.Stop(this, c => c.method == methodName); }
+		public void StopCoroutine(IEnumerator routine) { Host.Stop(this, c => c.root == routine); }
+		public void StopCoroutine(Coroutine routine) { Host.Stop(this, c => c == routine); }
+		public void StopAllCoroutines() { Host.Stop(this, c => true); }
+
+		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.Start(this, Host.Invoker(this, methodName, time, repeatRate), "Invoke:" + methodName); }
+		public void CancelInvoke() { Host.Stop(this, c => c.method != null && c.method.StartsWith("Invoke:")); }
+		public void CancelInvoke(string methodName) { Host.Stop(this, c => c.method == "Invoke:" + methodName); }
+		public bool IsInvoking(string methodName) { return Host.routines.Any(c => c.owner == this && c.method == "Invoke:" + methodName); }
+	}
+
+	public class ScriptableObject : Object
+	{
+		public static ScriptableObject CreateInstance(Type type)
+		{
+			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+			so.name = "";
+			Serializer.Fill(so);
+			Host.Call(so, "Awake", null, false);
+			Host.Call(so, "OnEnable", null, false);
+			return so;
+		}
+		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
+	}
+}
