@@ -98,6 +98,7 @@ namespace UnityEngine
 			Time.time = Time.unscaledTime = Time.fixedTime = Time.deltaTime = Time.unscaledDeltaTime = 0f;
 			Time.frameCount = 0; Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
 			Input.ResetAll();
+			Application.ResetAll();
 			Physics.ResetAll();
 		}
 

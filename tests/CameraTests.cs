@@ -1,0 +1,235 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Rendering;
+using Xunit;
+
+public class CameraTests : World
+{
+	static void Near(Vector3 want, Vector3 got, float tol = 1e-3f)
+	{
+		Assert.True(Vector3.Distance(want, got) < tol, "want " + want + " got " + got);
+	}
+
+	static float Ang(Quaternion a, Quaternion b)
+	{
+		return Vector3.Angle(a * Vector3.forward, b * Vector3.forward) + Vector3.Angle(a * Vector3.up, b * Vector3.up);
+	}
+
+	[Fact]
+	public void J48_MainCameraRig2D_follows_target_plus_offset_and_CameraShaker_shakes_it()
+	{
+		GameObject player = Obj("Player", new Vector3(3, 2, 0));
+		GameObject cam = Obj("Cam");
+		MainCameraRig2D rig = cam.AddComponent<MainCameraRig2D>();
+		rig.target = player.transform;
+		rig.offsetLerpSpeed = 60;
+		CameraShaker shaker = cam.AddComponent<CameraShaker>();
+		shaker.rig = rig;
+		shaker.frequency = 0.5f; shaker.frequencyRange = 0; shaker.shakeSpeed = 60;
+		shaker.shakeRange.pos = new Vector3(1, 1, 0);
+		Activate(player.transform); Activate(rig);
+		Host.Frame(3);
+		Near(new Vector3(3, 3.8f, -10), cam.transform.position);
+		Near(Vector3.zero, rig.shake.pos);
+		Host.Frame(40);
+		Assert.NotEqual(Vector3.zero, rig.shake.pos);
+		Near(shaker.targetShake, rig.shake.pos);
+		Assert.True(Mathf.Abs(rig.shake.pos.x) <= 1 && Mathf.Abs(rig.shake.pos.y) <= 1 && rig.shake.pos.z == 0);
+		Near(new Vector3(3, 3.8f, -10) + rig.shake.pos, cam.transform.position);
+	}
+
+	[Fact]
+	public void J49_BasicCamControl_lerps_to_target_in_LateUpdate()
+	{
+		GameObject target = Obj("Target", new Vector3(12, 0, 0));
+		target.transform.rotation = Quaternion.Euler(0, 90, 0);
+		BasicCamControl cam = Obj("Cam").AddComponent<BasicCamControl>();
+		Activate(target.transform); Activate(cam);
+		cam.SetTarget(target.transform);
+		Host.Frame(1);
+		Near(new Vector3(2, 0, 0), cam.transform.position);
+		Host.Frame(120);
+		Near(target.transform.position, cam.transform.position);
+		Assert.True(Ang(target.transform.rotation, cam.transform.rotation) < 0.5f);
+		cam.ToggleActivated(false);
+		target.transform.position = Vector3.zero;
+		Host.Frame(5);
+		Near(new Vector3(12, 0, 0), cam.transform.position);
+	}
+
+	[Fact]
+	public void J50_CameraSize_letterboxes_to_target_aspect_in_FixedUpdate()
+	{
+		GameObject go = Obj("Cam");
+		Camera cam = go.AddComponent<Camera>();
+		CameraSize size = go.AddComponent<CameraSize>();
+		Activate(size);
+		Host.Frame(3);
+		float h = (1920f / 1080f) / 2.35f;
+		Assert.Equal(0f, cam.rect.x); Assert.Equal(1f, cam.rect.width);
+		Assert.Equal((1 - h) / 2, cam.rect.y, 4);
+		Assert.Equal(h, cam.rect.height, 4);
+	}
+
+	[Fact]
+	public void J51_Wigglers_ease_to_new_random_targets()
+	{
+		CameraWiggler cw = Obj("CamWiggle").AddComponent<CameraWiggler>();
+		FloaterWiggler fw = Obj("Floater").AddComponent<FloaterWiggler>();
+		int updates = 0;
+		fw.onUpdate.AddListener(() => updates++);
+		foreach (var w in new dynamic[] { cw, fw })
+		{
+			w.rateMin = w.rateMax = 0.1f; w.posSpeed = 60f; w.rotSpeed = 60f;
+			w.posVar = new Vector3(1, 2, 0); w.rotVar = new Vector3(0, 0, 20);
+		}
+		Activate(cw); Activate(fw);
+		Host.Frame(9);
+		Assert.True(updates >= 1);
+		Assert.NotEqual(Vector3.zero, cw.targetPos); Assert.NotEqual(Vector3.zero, fw.targetPos);
+		Near(cw.targetPos, cw.transform.localPosition); Near(fw.targetPos, fw.transform.localPosition);
+		Assert.True(Mathf.Abs(fw.targetPos.y) <= 2 && fw.targetPos.z == 0 && Mathf.Abs(cw.targetRot.z) <= 20);
+		Assert.True(Ang(Quaternion.Euler(cw.targetRot), cw.transform.localRotation) < 0.5f);
+	}
+
+	[Fact]
+	public void J52_Billboards_face_the_main_camera()
+	{
+		GameObject camGo = Obj("Main Camera", new Vector3(0, 0, -10));
+		camGo.tag = "MainCamera";
+		camGo.transform.rotation = Quaternion.Euler(30, 45, 0);
+		camGo.AddComponent<Camera>();
+		LookAtCamera look = Obj("Look", new Vector3(0, 0, 0)).AddComponent<LookAtCamera>();
+		FastBillboard fast = Obj("Fast").AddComponent<FastBillboard>();
+		FastBillboard upright = Obj("Upright").AddComponent<FastBillboard>();
+		upright.billboard = true;
+		UVCameraFacingBillboard uv = Obj("UV").AddComponent<UVCameraFacingBillboard>();
+		Activate(camGo.transform); Activate(look); Activate(fast); Activate(upright); Activate(uv);
+		Host.Frame(1);
+		Assert.Equal(camGo.transform, look.mainCamera);
+		Near(new Vector3(0, 0, -1), look.transform.forward);
+		Assert.True(Ang(camGo.transform.rotation, fast.transform.rotation) < 0.1f);
+		Vector3 flat = camGo.transform.forward; flat.y = 0;
+		Near(flat.normalized, upright.transform.forward);
+		Near(-camGo.transform.forward, uv.transform.forward);
+	}
+
+	[Fact]
+	public void J53_Flashlight_toggles_lights_on_back_button_not_while_paused()
+	{
+		GameObject go = Obj("Player");
+		Flashlight f = go.AddComponent<Flashlight>();
+		Light direct = Obj("Direct", parent: go.transform).AddComponent<Light>();
+		Light indirect = Obj("Indirect", parent: go.transform).AddComponent<Light>();
+		f.directLights = new[] { direct }; f.indirectLights = new[] { indirect };
+		f.toggleSoundSource = go.AddComponent<AudioSource>();
+		f.toggleSound = new AudioClip { length = 1 };
+		Activate(f);
+		Input.SetButton("1 Back Button", true); Host.Frame(1); Input.SetButton("1 Back Button", false);
+		Assert.True(f.flashlightState && direct.gameObject.activeSelf && indirect.gameObject.activeSelf);
+		Assert.Equal(7f, direct.range); Assert.Equal(0.25f, indirect.intensity); Assert.Equal(Color.yellow, indirect.color);
+		Assert.True(f.toggleSoundSource.isPlaying);
+		StateUtilities.pauseState = true;
+		try { Input.SetButton("1 Back Button", true); Host.Frame(1); Input.SetButton("1 Back Button", false); }
+		finally { StateUtilities.pauseState = false; }
+		Assert.True(f.flashlightState && direct.gameObject.activeSelf);
+		Input.SetButton("1 Back Button", true); Host.Frame(1);
+		Assert.False(f.flashlightState || direct.gameObject.activeSelf || indirect.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void J54_FireLightFlicker_and_TestCurveLensFlare_drive_their_lights()
+	{
+		Light fire = Obj("Fire").AddComponent<Light>();
+		FireLightFlicker flicker = fire.gameObject.AddComponent<FireLightFlicker>();
+		LightFlickerData d = new LightFlickerData { light = fire, minRange = 2, maxRange = 4, minIntensity = 1, maxIntensity = 3, rangeSpeed = 60, intensitySpeed = 60 };
+		flicker.lightList.Add(d);
+		GameObject fx = Obj("Flash");
+		TestCurveLensFlare flash = fx.AddComponent<TestCurveLensFlare>();
+		flash.flare = fx.AddComponent<LensFlare>(); flash.mainLight = fx.AddComponent<Light>();
+		flash.flare.enabled = flash.mainLight.enabled = false;
+		flash.curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+		Activate(fire); Activate(flash);
+		Host.Frame(30);
+		Assert.True(fire.range >= 2 && fire.range <= 4 && fire.intensity >= 1 && fire.intensity <= 3);
+		Assert.Equal(d.targetRange, fire.range, 3); Assert.Equal(d.targetIntensity, fire.intensity, 3);
+		Assert.True(flash.flare.enabled && flash.mainLight.enabled);
+		Assert.Equal(4f, flash.mainLight.intensity, 1); Assert.Equal(3.5f, flash.flare.brightness, 1);
+		Host.Frame(40);
+		Assert.Equal(8f, flash.mainLight.intensity, 3); Assert.Equal(7f, flash.flare.brightness, 3);
+	}
+
+	[Fact]
+	public void J55_SimpleRotate2_spins_until_deactivated()
+	{
+		SimpleRotate2 spin = Obj("Spin").AddComponent<SimpleRotate2>();
+		spin.rotationSpeed = new Vector3(0, 90, 0);
+		Activate(spin);
+		Host.Frame(30);
+		Assert.Equal(45f, spin.transform.localEulerAngles.y, 1);
+		spin.Deactivate();
+		Host.Frame(30);
+		Assert.Equal(45f, spin.transform.localEulerAngles.y, 1);
+	}
+
+	[Fact]
+	public void J56_ClampEffect_passes_cutoff_to_its_material_on_render()
+	{
+		GameObject cam = Obj("Cam");
+		cam.AddComponent<Camera>();
+		ClampEffect fx = cam.AddComponent<ClampEffect>();
+		fx.shader = Shader.Find("Hidden/Clamp");
+		fx.cutoff = 7.5f;
+		Activate(fx);
+		Host.Frame(1);
+		Assert.True(fx.enabled);
+		const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+		RenderTexture src = new RenderTexture(4, 4, 0, RenderTextureFormat.ARGB32), dst = new RenderTexture(4, 4, 0, RenderTextureFormat.ARGB32);
+		typeof(ClampEffect).GetMethod("OnRenderImage", any).Invoke(fx, new object[] { src, dst });
+		Material mat = (Material)typeof(ClampEffect).GetProperty("material", any).GetValue(fx);
+		Assert.Equal(7.5f, mat.GetFloat("_Cutoff"));
+		Assert.Equal(fx.shader, mat.shader);
+	}
+
+	[Fact]
+	public void J57_ReflectionProbeGrid_generates_centred_probes_copying_template()
+	{
+		GameObject go = Obj("Probes", new Vector3(100, 0, 0));
+		ReflectionProbeGrid grid = go.AddComponent<ReflectionProbeGrid>();
+		ReflectionProbe template = go.GetComponent<ReflectionProbe>();
+		template.intensity = 2.5f; template.resolution = 256; template.mode = ReflectionProbeMode.Realtime;
+		grid.gridSize = new Vector3(2, 1, 3);
+		Activate(grid);
+		Host.Frame(1);
+		Assert.False(template.enabled);
+		Assert.Equal(6, go.transform.childCount);
+		foreach (Transform t in go.transform)
+		{
+			ReflectionProbe p = t.GetComponent<ReflectionProbe>();
+			Assert.Equal("World Probe", t.name);
+			Assert.True(p.intensity == 2.5f && p.resolution == 256 && p.mode == ReflectionProbeMode.Realtime && p.size == template.size);
+		}
+		Near(new Vector3(-5, 0, -10), go.transform.GetChild(0).localPosition);
+		Near(new Vector3(5, 0, 10), go.transform.GetChild(5).localPosition);
+		grid.GenerateGrid();
+		Host.Frame(1);
+		Assert.Equal(6, go.transform.childCount);
+	}
+
+	[Fact]
+	public void J57_GreebleMeshRenderConfig_sets_shadows_on_inactive_children_too()
+	{
+		GameObject root = Obj("Greebles");
+		GreebleMeshRenderConfig cfg = root.AddComponent<GreebleMeshRenderConfig>();
+		MeshRenderer own = root.AddComponent<MeshRenderer>();
+		MeshRenderer on = Obj("On", parent: root.transform).AddComponent<MeshRenderer>();
+		MeshRenderer off = Obj("Off", parent: root.transform).AddComponent<MeshRenderer>();
+		Activate(on); Activate(cfg);
+		cfg.castShadows = ShadowCastingMode.Off;
+		cfg.SetMeshRenderSettings();
+		Assert.False(off.gameObject.activeSelf);
+		Assert.Equal(ShadowCastingMode.Off, own.shadowCastingMode);
+		Assert.Equal(ShadowCastingMode.Off, on.shadowCastingMode);
+		Assert.Equal(ShadowCastingMode.Off, off.shadowCastingMode);
+	}
+}
