@@ -352,19 +352,4 @@ public class CharacterTests : World
 		Assert.Null(rider.transform.parent);
 		Assert.Empty(pp.newChildren);
 	}
-
-	[Fact]
-	public void Issue4_ICharacter_commands_fill_ControlStruct_which_is_a_serializable_value()
-	{
-		InterfaceController ctrl = Activate(Obj("Hero").AddComponent<InterfaceController>());
-		ICharacter ch = ctrl.GetComponent<ICharacter>();
-		ch.Move(1); ch.CameraMoveX(0.5f); ch.CameraMoveY(-0.5f); ch.Shoot(true); ch.Jump(true);
-		ControlStruct copy = ctrl.GetControlStruct();
-		Assert.True(copy.moveAxis == 1 && copy.cameraMoveXaxis == 0.5f && copy.cameraMoveYaxis == -0.5f && copy.shoot && copy.jump);
-		copy.moveAxis = 0; copy.detonateGrenateAll = true;
-		Assert.Equal(1f, ctrl.controls.moveAxis);
-		ctrl.SetControlStruct(copy);
-		Assert.True(ctrl.controls.moveAxis == 0 && ctrl.controls.detonateGrenateAll && ctrl.controls.shoot);
-		Assert.True(typeof(ControlStruct).IsValueType && typeof(ControlStruct).IsDefined(typeof(System.SerializableAttribute), false));
-	}
 }

@@ -40,7 +40,8 @@ namespace UnityEngine
 			if (depth > 7) return;
 			foreach (FieldInfo f in Fields(o.GetType()))
 			{
-				if (f.GetValue(o) != null) continue;
+				object cur = f.GetValue(o);
+				if (cur != null) { if (IsPlainSerializable(cur.GetType()) && !IsStandIn(o.GetType())) Fill(cur, depth + 1); continue; }
 				Type t = f.FieldType;
 				object v = null;
 				if (t == typeof(string)) v = "";
