@@ -145,10 +145,9 @@ public class GameStateTests : World, IDisposable
 		MenuModal modal = Modal();
 		GameObject canvas = Obj("Canvas");
 		canvas.SetActive(true);
-		Obj("Background", default(Vector3), canvas.transform).SetActive(true);
 		modal.modalPanelObject.transform.SetParent(canvas.transform, false);
+		Obj("Background", default(Vector3), canvas.transform).SetActive(true);
 		modal.modalPanelObject.AddComponent<BringToFront>().buttonToSelect = modal.buttonYes;
-		modal.modalPanelObject.transform.SetAsFirstSibling();
 		MenuGeneric sub = Obj("Options").AddComponent<MenuGeneric>();
 		sub.panel = Obj("OptionsPanel"); sub.buttonClose = Btn("Back"); sub.button = Btn();
 		MenuMain main = Obj("Main").AddComponent<MenuMain>();

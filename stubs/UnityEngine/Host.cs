@@ -12,7 +12,6 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -40,26 +39,16 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
-		public static float fixedTime { get; internal set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - Host.levelStart; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f) { }
 	}
 
 	/// <summary>The host's side of the engine: frames, prefabs, scenes, data folder, reset.</summary>
@@ -74,7 +63,6 @@ namespace UnityEngine
 		internal static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 		internal static int activeScene = -1, sceneToLoad = -1;
-		internal static float levelStart;
 		static float fixedDue;
 		static bool inFrame;
 
@@ -94,8 +82,8 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); routines.Clear(); pendingStart.Clear(); pendingDestroy.Clear(); scenes.Clear(); loads.Clear();
-			activeScene = sceneToLoad = -1; levelStart = fixedDue = 0f; inFrame = false; frameStep = 1f / 60f;
-			Time.time = Time.unscaledTime = Time.fixedTime = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+			activeScene = sceneToLoad = -1; fixedDue = 0f; inFrame = false; frameStep = 1f / 60f;
+			Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0f;
 			Time.frameCount = 0; Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
 			Input.ResetAll();
 			Application.ResetAll();
@@ -113,7 +101,6 @@ namespace UnityEngine
 			inFrame = true;
 			Time.frameCount++;
 			Time.unscaledDeltaTime = frameStep;
-			Time.unscaledTime += frameStep;
 			float dt = frameStep * Time.timeScale;
 			Time.time += dt;
 			foreach (AsyncOperation op in loads.ToList())
@@ -126,7 +113,6 @@ namespace UnityEngine
 			while (fixedDue >= Time.fixedDeltaTime - 1e-5f && Time.fixedDeltaTime > 0f)
 			{
 				fixedDue -= Time.fixedDeltaTime;
-				Time.fixedTime += Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
 				Each("FixedUpdate");
 				Physics.Simulate(Time.fixedDeltaTime);
@@ -140,7 +126,6 @@ namespace UnityEngine
 				|| c.wait is AsyncOperation && ((AsyncOperation)c.wait).isDone);
 			Each("LateUpdate");
 			Each("OnGUI");
-			Resume(c => c.wait is WaitForEndOfFrame);
 			EndFrame();
 			inFrame = false;
 		}
@@ -275,17 +260,6 @@ namespace UnityEngine
 			routines.Remove(c);
 		}
 
-		internal static IEnumerator Invoker(MonoBehaviour mb, string name, float time, float repeat)
-		{
-			yield return new WaitForSeconds(time);
-			while (true)
-			{
-				Call(mb, name, null, false);
-				if (repeat < 0f) yield break;
-				yield return new WaitForSeconds(repeat);
-			}
-		}
-
 		// ---- destruction ----
 
 		internal static void Destroy(Object obj, float t)
@@ -341,7 +315,7 @@ namespace UnityEngine
 			List<GameObject> srcTree = src.Tree().ToList();
 			foreach (GameObject g in srcTree)
 			{
-				GameObject copy = new GameObject(g.name) { tag = g.tag, layer = g.layer, active = g.active, isStatic = g.isStatic };
+				GameObject copy = new GameObject(g.name) { tag = g.tag, layer = g.layer, active = g.active };
 				map[g] = copy;
 				map[g.transform] = copy.transform;
 				foreach (Component c in g.components)
@@ -392,7 +366,6 @@ namespace UnityEngine
 			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.keep && !g.destroyed).ToList()) DestroyNow(g);
 			pendingDestroy.Clear();
 			activeScene = index;
-			levelStart = Time.time;
 			scenes[index].Value();
 			foreach (Component c in AllComponents.ToList())
 				if (c is MonoBehaviour && c.gameObject.activeInHierarchy) Call(c, "OnLevelWasLoaded", index, true);
@@ -409,13 +382,10 @@ namespace UnityEngine.SceneManagement
 		internal int index;
 		public string name { get { return index < 0 ? "" : Host.scenes[index].Key; } }
 		public int buildIndex { get { return index; } }
-		public bool isLoaded { get { return index >= 0 && index == Host.activeScene; } }
-		public bool IsValid() { return index >= 0; }
 	}
 
 	public static class SceneManager
 	{
-		public static int sceneCountInBuildSettings { get { return Host.scenes.Count; } }
 		public static Scene GetActiveScene() { return new Scene { index = Host.activeScene }; }
 		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) { Host.LoadLater(sceneBuildIndex); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) { Host.LoadLater(Host.SceneIndex(sceneName)); }
