@@ -146,12 +146,8 @@ namespace UnityEngine
 				pendingStart.Clear();
 				foreach (Component c in now)
 					if (!c.started && c.Runs) { c.started = true; Call(c, "Start", null, false); }
-					else if (!c.started && !c.destroyed) Later.Add(c);
 			}
-			pendingStart.AddRange(Later);
-			Later.Clear();
 		}
-		static readonly List<Component> Later = new List<Component>();
 
 		static void Each(string method)
 		{
