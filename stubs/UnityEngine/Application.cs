@@ -20,6 +20,7 @@ namespace UnityEngine
 			QualitySettings.vSyncCount = 1; QualitySettings.level = 0;
 			Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
 			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, Vector3.one); GUI.depth = 0;
+			ProceduralMaterial.substanceProcessorUsage = default(ProceduralProcessorUsage);
 		}
 	}
 
@@ -44,7 +45,6 @@ namespace UnityEngine
 		internal static int level;
 		public static int vSyncCount = 1;
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
-		public static int GetQualityLevel() { return level; }
 	}
 
 	public enum CursorLockMode { None, Locked, Confined }

@@ -177,14 +177,21 @@ namespace UnityEngine
 
 		internal static void ActiveChanged(GameObject go, bool wasLive)
 		{
-			List<Component> all = go.Tree().SelectMany(g => g.components).ToList();
-			if (!wasLive && go.Live) Wake(all.Where(c => c.gameObject.Live).ToList());
+			if (!wasLive && go.Live) Wake(go.Tree().SelectMany(g => g.components).Where(c => c.gameObject.Live).ToList());
 			else if (wasLive && !go.Live)
-				foreach (Component c in all)
+				foreach (Component c in ActiveTree(go).SelectMany(g => g.components).ToList())
 				{
 					if (c is MonoBehaviour) Stop((MonoBehaviour)c, r => true);
 					if (c.awoken && !c.destroyed && (!(c is Behaviour) || ((Behaviour)c).enabled)) Call(c, "OnDisable", null, false);
 				}
+		}
+
+		// go and the descendants that were active below it
+		static IEnumerable<GameObject> ActiveTree(GameObject go)
+		{
+			yield return go;
+			foreach (Transform c in go.transform.children.ToList())
+				if (c.gameObject.active) foreach (GameObject g in ActiveTree(c.gameObject)) yield return g;
 		}
 
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -275,7 +282,10 @@ namespace UnityEngine
 				foreach (GameObject g in go.Tree().ToList())
 				{
 					foreach (Component c in g.components.ToList())
-						if (c.awoken) { Call(c, "OnDestroy", null, false); }
+					{
+						if (c is MonoBehaviour) Stop((MonoBehaviour)c, r => true);
+						if (c.awoken) Call(c, "OnDestroy", null, false);
+					}
 					foreach (Component c in g.components) c.destroyed = true;
 					g.destroyed = true;
 					objects.Remove(g);
@@ -336,6 +346,7 @@ namespace UnityEngine
 					{
 						Component cc = (Component)map[c];
 						Serializer.CopyFields(c, cc, map);
+						Serializer.Fill(cc);
 						copy.components.Add(cc);
 					}
 			}
@@ -360,7 +371,6 @@ namespace UnityEngine
 		internal static void LoadNow(int index)
 		{
 			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.keep && !g.destroyed).ToList()) DestroyNow(g);
-			pendingDestroy.Clear();
 			activeScene = index;
 			scenes[index].Value();
 			foreach (Component c in AllComponents.ToList())

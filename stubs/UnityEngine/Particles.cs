@@ -23,11 +23,9 @@ namespace UnityEngine
 
 		List<Particle> Live { get { return live ?? (live = new List<Particle>()); } }
 		public bool isPlaying { get { return playing; } }
-		public int particleCount { get { return Live.Count; } }
 
 		public void Play(bool withChildren = true) { foreach (ParticleSystem p in Systems(withChildren)) p.playing = true; }
 		public void Stop(bool withChildren = true) { foreach (ParticleSystem p in Systems(withChildren)) { p.playing = false; p.due = 0f; } }
-		public void Clear(bool withChildren = true) { foreach (ParticleSystem p in Systems(withChildren)) p.Live.Clear(); }
 		ParticleSystem[] Systems(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }; }
 
 		public void Emit(int count)

@@ -67,7 +67,6 @@ namespace UnityEngine
 	{
 		[SerializeField] List<Vector3> points = new List<Vector3> { Vector3.zero, Vector3.zero };
 		public void SetPosition(int index, Vector3 position) { while (points.Count <= index) points.Add(Vector3.zero); points[index] = position; }
-		public Vector3 GetPosition(int index) { return points[index]; }
 	}
 
 	public class Light : Behaviour { public float intensity = 1f, range = 10f; public Color color = Color.white; }

@@ -29,7 +29,7 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable
 	{
-		public class ButtonClickedEvent : UnityEvent { }
+		[System.Serializable] public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 	public class Toggle : Selectable { public bool isOn; }
@@ -38,7 +38,7 @@ namespace UnityEngine.UI
 
 	public class Dropdown : Selectable
 	{
-		public class OptionData
+		[System.Serializable] public class OptionData
 		{
 			public string text;
 			public OptionData(string text) { this.text = text; }
