@@ -39,6 +39,27 @@ public class CameraTests : World
 	}
 
 	[Fact]
+	public void J48_CameraRigSidescroller_rolls_with_gravity_clamps_orbit_and_leads_velocity()
+	{
+		GameObject player = Obj("Player", new Vector3(3, 2, 0));
+		player.transform.rotation = Quaternion.Euler(0, 0, 90);
+		Rigidbody rb = player.AddComponent<Rigidbody>();
+		rb.useGravity = false; rb.velocity = new Vector3(2, 4, 0);
+		MainCameraRig2D cam = Obj("Cam").AddComponent<MainCameraRig2D>();
+		cam.target = player.transform; cam.offsetLerpSpeed = 60;
+		cam.rig.offsetOrbit = new Vector3(90, 0, 0);
+		Activate(player.transform); Activate(cam);
+		Host.Frame(60);
+		// Camera up follows the player's up (gravity), orbit pitch clamped to 60.
+		Quaternion want = Quaternion.AngleAxis(60, Vector3.up) * Quaternion.Euler(0, 0, 90);
+		Assert.True(Ang(want, cam.transform.rotation) < 0.1f);
+		// Lead: (6, 12, 0) clamped to 3 per axis, y scaled 0.25, eased at 1/s over 60 frames.
+		Vector3 lead = new Vector3(3, 0.75f, 0) * (float)(1 - System.Math.Pow(59.0 / 60, 60));
+		Near(lead, cam.rig.velocityOffset);
+		Near(player.transform.position + want * new Vector3(0, 1.8f, -10) + lead, cam.transform.position, 0.01f);
+	}
+
+	[Fact]
 	public void J49_BasicCamControl_lerps_to_target_in_LateUpdate()
 	{
 		GameObject target = Obj("Target", new Vector3(12, 0, 0));

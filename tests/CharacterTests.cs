@@ -263,6 +263,33 @@ public class CharacterTests : World
 	}
 
 	[Fact]
+	public void J15_RootMotionTest_aligns_root_ViewRootData_copies_Animator_StaticTester_takes_pad_1()
+	{
+		MasterInput mi = Activate(Gamepad());
+		GameObject target = Obj("Target", new Vector3(5, 1, 2));
+		target.transform.rotation = Quaternion.Euler(0, 90, 0);
+		GameObject rig = Obj("Rig");
+		Animator anim = rig.AddComponent<Animator>();
+		ViewRootData view = rig.AddComponent<ViewRootData>();
+		StaticTester st = rig.AddComponent<StaticTester>();
+		RootMotionTest rm = rig.AddComponent<RootMotionTest>();
+		Transform hips = Child(rig, "Hips").transform;
+		hips.localPosition = new Vector3(0, 1, 0); hips.localRotation = Quaternion.Euler(0, 30, 0);
+		rm.targetRoot = target.transform; rm.thisRoot = hips;
+		anim.bodyPosition = new Vector3(1, 2, 3); anim.deltaPosition = new Vector3(0, 0, 0.1f); anim.rootPosition = new Vector3(4, 0, 6);
+		anim.deltaRotation = Quaternion.Euler(0, 45, 0); anim.rootRotation = Quaternion.Euler(0, 90, 0);
+		Activate(target.transform); Activate(rm);
+		Host.Frame(1);
+		Assert.True(Vector3.Distance(target.transform.position, hips.position) < 1e-3f);
+		Assert.True(Vector3.Distance(target.transform.forward, hips.forward) < 1e-3f);
+		Assert.Equal(new[] { anim.bodyPosition, anim.deltaPosition, anim.rootPosition }, new[] { view.bodyPos, view.deltaPos, view.rootPos });
+		Assert.Equal(45f, view.deltaRot.y, 3); Assert.Equal(90f, view.rootRot.y, 3);
+		anim.rootPosition = Vector3.zero; Host.Frame(1);
+		Assert.Equal(Vector3.zero, view.rootPos);
+		Assert.Same(mi.allControllers[0], st.localController);
+	}
+
+	[Fact]
 	public void J16_InterfacePlayerInput_writes_gamepad_into_ControlStruct()
 	{
 		GameObject go = Obj("Hero");

@@ -24,6 +24,7 @@ public class GameStateTests : World, IDisposable
 
 	static T UI<T>(string name) where T : Component { return Activate(Obj(name).AddComponent<T>()); }
 	static Button Btn(string name = "Button") { return UI<Button>(name); }
+	static Transform Child(string name, Transform parent) { GameObject g = Obj(name, default(Vector3), parent); g.SetActive(true); return g.transform; }
 	static string Scene() { return SceneManager.GetActiveScene().name; }
 	static void Press(string button) { Input.SetButton(button, true); Host.Frame(1); Input.SetButton(button, false); }
 
@@ -140,6 +141,30 @@ public class GameStateTests : World, IDisposable
 	}
 
 	[Fact]
+	public void J29_opened_Dropdown_list_scrolls_to_selected_option_and_items_navigate_to_scrollbar()
+	{
+		Dropdown drop = Obj("Quality").AddComponent<Dropdown>();
+		for (int i = 0; i < 8; i++) drop.options.Add(new Dropdown.OptionData("Q" + i));
+		GameObject template = Obj("Template", default(Vector3), drop.transform);
+		Transform content = Child("Content", Child("Viewport", template.transform));
+		Child("Scrollbar", template.transform).gameObject.AddComponent<Scrollbar>().gameObject.AddComponent<DropdownFixAutoScrollToSelected>();
+		Child("Item", content).gameObject.AddComponent<Toggle>().gameObject.AddComponent<DropdownFixScrollbarSelectable>();
+		Activate(drop);
+		Func<int, GameObject> open = v =>
+		{
+			drop.value = v;
+			GameObject list = (GameObject)UnityEngine.Object.Instantiate(template, drop.transform);
+			list.SetActive(true); Host.Frame(1);
+			return list;
+		};
+		GameObject l = open(2);
+		Scrollbar bar = l.transform.GetChild(1).GetComponent<Scrollbar>();
+		Assert.Equal(0.75f, bar.value);
+		Assert.Same(bar, l.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Toggle>().navigation.selectOnRight);
+		Assert.Equal(0f, open(7).transform.GetChild(1).GetComponent<Scrollbar>().value);
+	}
+
+	[Fact]
 	public void J30_MenuMain_opens_subpanel_asks_before_quit_and_starts_level()
 	{
 		MenuModal modal = Modal();
@@ -171,6 +196,34 @@ public class GameStateTests : World, IDisposable
 		Host.AddScene("L_Level1", () => Obj("Level"));
 		main.buttonStart.onClick.Invoke();
 		Assert.Equal("L_Level1", Scene());
+	}
+
+	[Fact]
+	public void J30_MenuExtras_opened_from_main_menu_offers_only_unlocked_levels()
+	{
+		GameSave("Game");
+		StateMainMenu state = Obj("MenuState").AddComponent<StateMainMenu>();
+		state.dataKey = "Menu"; state.data.levelsUnlocked[1] = true;
+		MenuExtras extras = Obj("Extras").AddComponent<MenuExtras>();
+		extras.panel = Obj("ExtrasPanel"); extras.buttonClose = Btn("Back");
+		LevelLoadButton[] b = extras.levelLoadButtons = new[] {
+			new LevelLoadButton { sceneName = "L_Bonus1", button = Btn() }, new LevelLoadButton { sceneName = "L_Bonus2", button = Btn() } };
+		MenuMain main = Obj("Main").AddComponent<MenuMain>();
+		main.panel = Obj("MainPanel"); main.panel.SetActive(true); main.hideMenuOnOpenSubmenu = true;
+		main.buttonStart = Btn("Start"); main.buttonQuit = Btn("Quit");
+		main.subPanels = new[] { new MenuPanels { openButton = Btn("OpenExtras"), panel = extras } };
+		Activate(state); Activate(extras); Activate(main);
+		Host.Frame(1);
+		Assert.True(!b[0].button.interactable && b[1].button.interactable);
+		main.subPanels[0].openButton.onClick.Invoke();
+		Assert.True(extras.panel.activeSelf && !main.panel.activeSelf);
+		extras.buttonClose.onClick.Invoke();
+		Assert.True(!extras.panel.activeSelf && main.panel.activeSelf);
+		extras.UnlockAll(true);
+		Assert.True(b[0].button.interactable && !state.data.levelsUnlocked[0]);
+		Host.AddScene("L_Bonus2", () => Obj("Bonus"));
+		b[1].button.onClick.Invoke();
+		Assert.Equal("L_Bonus2", Scene());
 	}
 
 	[Fact]

@@ -39,6 +39,20 @@ public class MachineTests : World
 		return Activate(p.transform).gameObject;
 	}
 
+	static CutsceneController Walker()
+	{
+		GameObject camPrefab = Prefab("LocalCam");
+		Obj("Camera", parent: camPrefab.transform);
+		GameObject player = Obj("Player");
+		player.AddComponent<CapsuleCollider>();
+		player.AddComponent<Rigidbody>().useGravity = false;
+		StandardCharacter2D sc = player.AddComponent<StandardCharacter2D>();
+		sc.localCam.cameraPrefab = camPrefab;
+		CutsceneController cc = player.AddComponent<CutsceneController>();
+		cc.character = sc;
+		return cc;
+	}
+
 	static ButtonActivator Button()
 	{
 		Player(Vector3.zero);
@@ -206,15 +220,9 @@ public class MachineTests : World
 	[Fact]
 	public void J41_TeleporterDoor_freezes_player_moves_it_to_destination_then_frees_it()
 	{
-		GameObject camPrefab = Prefab("LocalCam");
-		Obj("Camera", parent: camPrefab.transform);
-		GameObject player = Obj("Player");
-		player.AddComponent<CapsuleCollider>();
-		player.AddComponent<Rigidbody>().useGravity = false;
-		StandardCharacter2D sc = player.AddComponent<StandardCharacter2D>();
-		sc.localCam.cameraPrefab = camPrefab;
-		CutsceneController cc = player.AddComponent<CutsceneController>();
-		cc.character = sc;
+		CutsceneController cc = Walker();
+		StandardCharacter2D sc = cc.character;
+		GameObject player = cc.gameObject;
 		player.SetActive(true);
 		TeleporterDoor door = Obj("Door").AddComponent<TeleporterDoor>();
 		door.player = player; door.preDelay = 0.5f; door.postDelay = 0.5f;
@@ -231,6 +239,52 @@ public class MachineTests : World
 		Host.Frame(30);
 		Assert.Equal(1, ended);
 		Assert.True(!door.activated && !cc.state && sc.activeMasterControl);
+	}
+
+	[Fact]
+	public void J41_TeleporterDoor01_opens_on_mission_fades_and_SS_Teleporter_and_SS_TeleporterDoor_drive_the_player()
+	{
+		CutsceneController cc = Walker();
+		GameObject player = cc.gameObject; player.tag = "Player";
+		HealthScript hp = player.AddComponent<HealthScript>();
+		cc.character.movement.active = true;
+		player.SetActive(true);
+		GameObject fade = Prefab("Fade");
+		FadeControl fc = fade.AddComponent<FadeControl>(); fc.anim = fade.AddComponent<Animator>();
+		Transform room = Activate(Obj("Room").transform), dest = Activate(Obj("Dest", new Vector3(20, 0, 0)).transform);
+		dest.rotation = Quaternion.Euler(0, 90, 0);
+		GameObject light = Activate(Obj("Light").transform).gameObject, wall = Obj("Wall");
+		TeleporterDoor01 door = Obj("Door", parent: room).AddComponent<TeleporterDoor01>();
+		door.animator = door.gameObject.AddComponent<Animator>();
+		door.transitionCanvasPrefab = fade; door.canTeleport = false;
+		door.objectsToEnable = new[] { light }; door.objectsToDisable = new[] { wall };
+		door.walkTo = Activate(Obj("Far", new Vector3(0, 50, 0)).transform);
+		SS_Teleporter tp = door.gameObject.AddComponent<SS_Teleporter>();
+		tp.player = player.transform; tp.destination = dest;
+		door.onFadeOut.AddListener(tp.Teleport);
+		Activate(door); Host.Frame(1);
+		Animator fadeAnim = Object.FindObjectOfType<FadeControl>().anim;
+		Assert.True(fadeAnim.transform.parent == room && !light.activeSelf && wall.activeSelf);
+		door.StartTeleport(); Host.Frame(1);
+		Assert.False(cc.state);
+		door.OnMissionComplete();
+		Assert.True(light.activeSelf && !wall.activeSelf && door.animator.GetCurrentAnimatorStateInfo(0).IsName("Open"));
+		door.StartTeleport(); Host.Frame(10);
+		Assert.True(cc.state && hp.healthBasic.isImmortal && fadeAnim.GetCurrentAnimatorStateInfo(0).IsName("FadeOut"));
+		Host.Frame(173);
+		Assert.True(player.transform.position.x < 1);
+		Host.Frame(10);
+		Near(dest.position, player.transform.position);
+		Near(dest.forward, cc.character.localCam.localCamera.forward);
+		Host.Frame(60);
+		Assert.True(fadeAnim.GetCurrentAnimatorStateInfo(0).IsName("FadeIn") && cc.state);
+		Host.Frame(130);
+		Assert.False(cc.state || hp.healthBasic.isImmortal);
+		Near(dest.position, player.transform.position);
+		SS_TeleporterDoor ss = door.gameObject.AddComponent<SS_TeleporterDoor>();
+		ss.player = player; ss.walkTo = room;
+		ss.EnterDoor(0.5f); Host.Frame(20);
+		Assert.True(cc.state && cc.target == room && Vector3.Distance(dest.position, player.transform.position) > 0.01f);
 	}
 
 	[Fact]
@@ -341,6 +395,35 @@ public class MachineTests : World
 		Assert.False(multi.state || node.state);
 		lamp.SetActive(true);
 		Assert.True(multi.state && node.state);
+	}
+
+	[Fact]
+	public void J45_FSMEvent_state_object_raises_GlobalEvents_singleton_events_through_EventHelper()
+	{
+		GlobalEvents.instance = null;
+		GlobalEvents first = Activate(Obj("Globals").AddComponent<GlobalEvents>());
+		GlobalEvents copy = Activate(Obj("Globals").AddComponent<GlobalEvents>());
+		int started = 0, ended = 0, ticks = 0, wrong = 0;
+		first.onCutsceneStart.AddListener(() => started++); first.onCutsceneEnd.AddListener(() => ended++);
+		copy.onCutsceneStart.AddListener(() => wrong++);
+		GameObject cut = Obj("Cutscene");
+		FSMEvent fe = cut.AddComponent<FSMEvent>();
+		fe.onStateEnter.AddListener(() => EventHelper.CallEvent(GlobalEvents.instance.onCutsceneStart));
+		fe.onStateUpdate.AddListener(() => ticks++);
+		fe.onStateExit.AddListener(() => { EventHelper.CallEvent(null); EventHelper.CallEvent(GlobalEvents.instance.onCutsceneEnd); });
+		ObjectFSM fsm = Obj("Director").AddComponent<ObjectFSM>();
+		fsm.allStates.Add(new ObjectState { stateName = "Idle", targetObject = Obj("Idle") });
+		fsm.allStates.Add(new ObjectState { stateName = "Cutscene", targetObject = cut });
+		Activate(fsm);
+		Host.Frame(3);
+		Assert.Equal(0, started + ticks);
+		fsm.SetState("Cutscene");
+		Assert.Equal(1, started);
+		Host.Frame(5);
+		Assert.Equal(5, ticks);
+		fsm.SetState("Idle");
+		Host.Frame(5);
+		Assert.True(ended == 1 && ticks == 5 && wrong == 0 && GlobalEvents.instance == first);
 	}
 
 	[Fact]
