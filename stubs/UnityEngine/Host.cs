@@ -238,7 +238,7 @@ namespace UnityEngine
 		static void Resume(Func<Coroutine, bool> ready)
 		{
 			foreach (Coroutine c in routines.ToList())
-				if (!c.done && routines.Contains(c) && ready(c)) Step(c);
+				if (!c.done && ready(c)) Step(c);
 		}
 
 		static void Step(Coroutine c)
