@@ -79,17 +79,26 @@ public class CharacterTests : World
 	}
 
 	[Fact]
-	public void J10_SidescrollerPlayer_walks_turns_jumps_and_feeds_animator()
+	public void J10_SidescrollerPlayer_jumps_walks_turns_from_a_wall_falls_off_a_ledge_and_feeds_animator()
 	{
-		Floor();
+		Activate(Obj("Ledge", new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider>()).size = new Vector3(8, 1, 10);
+		Activate(Obj("Wall", new Vector3(4, 1, 0)).AddComponent<BoxCollider>()).size = new Vector3(1, 2, 10);
 		Activate(Gamepad());
 		StandardCharacter2D c = Character("Player", new Vector3(0, 1, 0));
+		c.movement.moveStats.rotateSpeed = 60; // turns within a frame
 		c.gameObject.AddComponent<SCPlayerController>().character = c;
 		Animator anim = c.anim.animator = c.gameObject.AddComponent<Animator>();
 		c.anim.active = true;
 		Activate(c);
 		Transform t = c.transform;
 		Host.Frame(10);
+		Input.SetButton("1 A Button", true);
+		Host.Frame(1);
+		Assert.True(anim.GetBool("JumpButtonDown"));
+		Host.Frame(10);
+		Assert.True(t.position.y > 1.3f && !anim.GetBool("isGrounded"), "jump: " + t.position);
+		Input.SetButton("1 A Button", false);
+		Host.Frame(60);
 		Input.SetAxis("1 Left Stick X", 1);
 		Host.Frame(60);
 		Assert.True(t.position.x > 2 && t.forward.x > 0.9f, "right: " + t.position + " " + t.forward);
@@ -98,13 +107,9 @@ public class CharacterTests : World
 		float x = t.position.x;
 		Input.SetAxis("1 Left Stick X", -1);
 		Host.Frame(60);
-		Assert.True(t.position.x < x - 1 && t.forward.x < -0.9f, "left: " + t.position + " " + t.forward);
-		Input.SetAxis("1 Left Stick X", 0);
-		Input.SetButton("1 A Button", true);
-		Host.Frame(1);
-		Assert.True(anim.GetBool("JumpButtonDown"));
-		Host.Frame(10);
-		Assert.True(t.position.y > 1.3f && !anim.GetBool("isGrounded"), "jump: " + t.position);
+		Assert.True(t.position.x < x - 1 && t.position.x > x - 6 && t.forward.x < -0.9f, "left from the wall: " + t.position + " " + t.forward);
+		Host.Frame(60);
+		Assert.True(t.position.y < 0.5f && !anim.GetBool("isGrounded"), "off the ledge: " + t.position);
 	}
 
 	[Fact]

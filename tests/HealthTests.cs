@@ -78,12 +78,15 @@ public class HealthTests : World
 		Assert.Equal(4f, h.healthBasic.damage);
 		Host.Frame(70);
 		h.Damage(2);
-		Assert.Equal(6f, h.healthBasic.damage);
+		h.gameObject.SetActive(false); h.gameObject.SetActive(true); // hidden and shown mid-cooldown
+		Host.Frame(70);
+		h.Damage(2);
+		Assert.Equal(8f, h.healthBasic.damage);
 		h.MakeImmortal(true);
 		Host.Frame(70);
 		h.Damage(2);
 		ex.ExplodeV2(blast);
-		Assert.Equal(6f, h.healthBasic.damage);
+		Assert.Equal(8f, h.healthBasic.damage);
 	}
 
 	[Fact]
@@ -109,6 +112,7 @@ public class HealthTests : World
 		Assert.Equal(0f, h.healthBasic.damage);
 		Assert.True(h.transform.position == new Vector3(5, 0, 0));
 		Assert.Equal(1, Count("Sparkle(Clone)"));
+		Assert.Equal(new Vector3(5, 0, 0), h.healthBasic.spawnPrefab.pooledObjects[0].transform.position);
 		Host.Frame(40);
 		Assert.Equal(2, deaths);
 	}

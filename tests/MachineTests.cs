@@ -321,7 +321,8 @@ public class MachineTests : World
 		SS_Typewriter tw = Typewriter();
 		SS_SequencePlayer sp = Obj("Cutscene").AddComponent<SS_SequencePlayer>();
 		sp.typewriter = tw;
-		sp.fullSequence.sequence = new[] { Clip("Kim", "Hey"), Clip("Lee", "Ok") };
+		Texture2D face = new Texture2D();
+		sp.fullSequence.sequence = new[] { Clip("Kim", "Hey", face), Clip("Lee", "Ok"), Clip("Kim", "Bye") };
 		foreach (SequenceClip c in sp.fullSequence.sequence) c.@event.AddListener(() => sp.typewriter.Print(sp));
 		int opened = 0, exited = 0;
 		sp.fullSequence.onOpen.AddListener(() => opened++); sp.fullSequence.onExit.AddListener(() => exited++);
@@ -332,11 +333,16 @@ public class MachineTests : World
 		Assert.Equal("Kim", tw.typewriterUI.titleText.text);
 		Assert.Equal("Hey", tw.typewriterUI.displayText.text);
 		Assert.True(tw.textComplete);
+		Assert.True(tw.typewriterUI.textImage.enabled && tw.typewriterUI.textImage.texture == face);
 		Host.Frame(60);
 		Assert.Equal("Lee", tw.typewriterUI.titleText.text);
 		Assert.Equal("Ok", tw.typewriterUI.displayText.text);
+		Assert.False(tw.typewriterUI.textImage.enabled);
+		sp.SelectPreviousClip(); // back to the first clip, and on from there at the clips' pace
+		Host.Frame(170);
+		Assert.Equal("Bye", tw.typewriterUI.displayText.text);
 		Assert.Equal(0, exited);
-		Host.Frame(50);
+		Host.Frame(20);
 		Assert.Equal(1, exited);
 		Assert.False(sp.isPlaying);
 	}
@@ -487,47 +493,30 @@ public class MachineTests : World
 	}
 
 	[Fact]
-	public void Issue5_SS_Typewriter_Print_shows_clip_image_only_when_it_has_one()
-	{
-		SS_Typewriter tw = Typewriter();
-		SS_SequencePlayer sp = Activate(Obj("Cutscene").AddComponent<SS_SequencePlayer>());
-		Texture2D face = new Texture2D();
-		sp.currentClip = Clip("Kim", "Hey", face);
-		tw.Print(sp);
-		Assert.True(tw.typewriterUI.textImage.enabled);
-		Assert.Same(face, tw.typewriterUI.textImage.texture);
-		sp.currentClip = Clip("Kim", "Bye");
-		tw.Print(sp);
-		Assert.False(tw.typewriterUI.textImage.enabled);
-	}
-
-	[Fact]
-	public void Issue5_MachineRelay_starts_and_stops_platforms_and_rotator_through_Toggle()
+	public void MachineRelay_Toggle_runs_and_stops_MachinePlatformRB_which_turns_at_its_waypoints_and_MachineRotator()
 	{
 		MachinePlatformRB lift = Obj("Lift").AddComponent<MachinePlatformRB>();
 		Rigidbody rb = lift.platformRB = lift.gameObject.AddComponent<Rigidbody>();
 		rb.isKinematic = true; rb.useGravity = false;
-		lift.platform = lift.transform; lift.moveSpeed = 3;
-		lift.waypoints = Points(Vector3.zero, new Vector3(0, 4, 0));
-		MachinePlatform mp = Obj("Platform").AddComponent<MachinePlatform>();
-		mp.platform = mp.transform; mp.moveSpeed = 3;
-		mp.waypoints = Points(new Vector3(5, 0, 0), new Vector3(9, 0, 0));
+		lift.platform = lift.transform; lift.moveSpeed = 12;
+		lift.waypoints = Points(Vector3.zero, new Vector3(0, 4.1f, 0));
 		MachineRotator fan = Obj("Fan").AddComponent<MachineRotator>();
 		fan.target = fan.transform; fan.rotation = new Vector3(0, 90, 0);
 		MachineRelay relay = Obj("Relay").AddComponent<MachineRelay>();
-		relay.machines = new MachineToggle[] { lift, mp, fan };
-		Activate(lift); Activate(mp); Activate(fan); Activate(relay);
+		relay.machines = new MachineToggle[] { lift, fan };
+		Activate(lift); Activate(fan); Activate(relay);
 		Host.Frame(5);
 		relay.Toggle(true);
-		Assert.True(lift.activated && mp.activated && fan.activated);
-		Host.Frame(20);
-		Assert.True(lift.transform.position.y > 0.5f && mp.transform.position.x > 5.5f && fan.transform.eulerAngles.y > 20);
+		Assert.True(lift.activated && fan.activated);
+		Host.Frame(30);
+		Assert.True(lift.currentWaypoint == 0 && lift.transform.position.y < 4, "turned at the top: " + lift.transform.position);
+		Assert.True(fan.transform.eulerAngles.y > 20);
 		relay.Toggle(false);
-		Assert.False(lift.activated || mp.activated || fan.activated);
+		Assert.False(lift.activated || fan.activated);
 		Host.Frame(1);
-		Vector3 a = lift.transform.position, b = mp.transform.position; float y = fan.transform.eulerAngles.y;
+		Vector3 a = lift.transform.position; float y = fan.transform.eulerAngles.y;
 		Host.Frame(10);
-		Near(a, lift.transform.position); Near(b, mp.transform.position);
+		Near(a, lift.transform.position);
 		Assert.Equal(y, fan.transform.eulerAngles.y, 3);
 	}
 

@@ -108,6 +108,11 @@ public class WeaponTests : World
 		Input.SetAxis("1 Right Trigger", 1); Host.Frame(3);
 		Assert.True(m[2].isAttacking);
 		Assert.False(m[0].isAttacking || m[1].isAttacking);
+		Input.SetAxis("1 Right Trigger", 0);
+		foreach (string k in new[] { "1", "2" }) { Input.SetKey(k, true); Host.Frame(1); Input.SetKey(k, false); }
+		Assert.False(m[2].isAttacking); // put away mid-swing, taken up again reset
+		Input.SetAxis("1 Right Trigger", 1); Host.Frame(2);
+		Assert.True(m[2].isAttacking);
 		Input.SetAxis("1 Right Trigger", 0); Host.Frame(30);
 		sel.SetSafety(true);
 		Input.SetAxis("1 Right Trigger", 1); Host.Frame(3);
@@ -308,22 +313,25 @@ public class WeaponTests : World
 	}
 
 	[Fact]
-	public void Weapon_Selector_UnlockAllWeapons_and_locking_the_held_last_weapon_selects_the_one_before()
+	public void Weapon_Selector_locking_and_unlocking_keep_the_held_weapon_indexed_and_locked_ones_off()
 	{
-		Weapon_Melee[] m = Melees(4);
-		foreach (Weapon_Melee w in m) w.gameObject.AddComponent<WeaponUnlockState>();
+		Weapon_EnergyMelee[] m = Enumerable.Range(0, 4).Select(i => EnergyMelee("M" + i)).ToArray();
+		foreach (Weapon_EnergyMelee w in m) w.gameObject.AddComponent<WeaponUnlockState>();
 		Weapon_Selector sel = Armed(m);
-		sel.allWeapons[2].unlockState = sel.allWeapons[3].unlockState = false;
+		sel.allWeapons[1].unlockState = sel.allWeapons[3].unlockState = false;
 		Activate(sel);
-		Assert.Equal(2, sel.availableWeapons.Count);
+		Assert.Equal(new[] { false, false, true, false }, m.Select(w => w.gameObject.activeSelf).ToArray());
 		sel.UnlockAllWeapons();
-		Assert.Equal(4, sel.availableWeapons.Count);
 		Assert.True(m.All(w => w.GetComponent<WeaponUnlockState>().unlocked));
+		Assert.Same(sel.availableWeapons[sel.currentSelection], sel.selectedWeapon);
 		sel.SelectWeapon(3);
+		sel.LockWeapon(1);
+		Assert.Same(sel.availableWeapons[sel.currentSelection], sel.selectedWeapon);
+		m[3].FirePrimaryStart();
 		sel.LockWeapon(3);
 		Assert.Same(sel.allWeapons[2], sel.selectedWeapon);
 		Assert.True(m[2].gameObject.activeSelf);
-		Assert.False(m[3].gameObject.activeSelf || m[3].GetComponent<WeaponUnlockState>().unlocked);
+		Assert.False(m[3].gameObject.activeSelf || m[3].fireState || m[3].GetComponent<WeaponUnlockState>().unlocked);
 	}
 
 	[Fact]
@@ -368,11 +376,19 @@ public class WeaponTests : World
 		HealthScript enemy = Enemy(new Vector3(0, 0, 5));
 		enemy.healthBasic.damageCooldown.duration = 0;
 		Weapon_LaserBeam beam = Laser();
-		Weapon_Selector sel = Armed(Obj("EnergyBlaster").AddComponent<Weapon_EnergyBlaster>(), beam, EnergyMelee("EnergyMelee"));
+		Weapon_EnergyBlaster gun = Obj("EnergyBlaster").AddComponent<Weapon_EnergyBlaster>();
+		Arm(gun.launcher, gun.transform, Prefab("Bolt"), 3);
+		gun.shootCooldown.duration = 0.5f;
+		Weapon_Selector sel = Armed(gun, beam, EnergyMelee("EnergyMelee"));
 		Activate(sel);
 		beam.FirePrimaryStart(); Host.Frame(5);
 		Assert.Equal(5f, enemy.healthBasic.damage); // once per damageTimer period
-		sel.WeaponReset(); Host.Frame(1);
+		sel.WeaponReset();
+		Assert.False(beam.fireState);
+		beam.FirePrimaryStart(); Host.Frame(1);
 		Assert.Equal(10f, enemy.healthBasic.damage);
+		sel.SelectWeapon(0); gun.FirePrimaryStart();
+		sel.SelectWeapon(1); sel.SelectWeapon(0); gun.FirePrimaryStart(); // taken up again mid-cooldown
+		Assert.Equal(2, Live(gun.launcher));
 	}
 }

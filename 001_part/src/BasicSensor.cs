@@ -18,8 +18,6 @@ public class BasicSensor
 
 	public virtual void SendCapsuleCast (Transform transform, Vector3 dir, float minDist)
 	{
-		// isHit is set inside the detect call from the previous cast's distance, so it lags one
-		// call behind.
 		hitInfo =  	DetectObstacleCapsule	(transform,dir);
 		slideVector = 	SlopeVector				(hitInfo,dir);
 		slideMagnitude = slideVector.magnitude;
@@ -51,9 +49,7 @@ public class BasicSensor
 		Vector3 p2 = transform.position + transform.up * (-myCol.height / 2 + myCol.radius);
 		bool hitObject = Physics.CapsuleCast (p1,p2,myCol.radius * 0.95f,dir,out hit,Mathf.Infinity ,mask);
 		
-		// On a miss isHit keeps its old value.
-		if(hitObject == hitStatus)		
-			isHit = distance < isHitDistance;
+		isHit = hitObject == hitStatus && hit.distance < isHitDistance;
 		return hit;
 	}
 	
@@ -64,8 +60,7 @@ public class BasicSensor
 		RaycastHit hit = new RaycastHit ();
 		bool hitObject = Physics.SphereCast (transform.position,myCol.radius * 0.95f,dir,out hit, Mathf.Infinity,mask);
 		
-		if(hitObject == hitStatus)
-			isHit = distance < isHitDistance;
+		isHit = hitObject == hitStatus && hit.distance < isHitDistance;
 		return hit;
 	}
 	

@@ -53,7 +53,7 @@ public class HealthBasic
 		damage = 0;
 		isDead = false;
 		damageCooldown.Cancel();
-		spawnPrefab.Spawn(target.transform);
+		spawnPrefab.Spawn(spawnPoint != null ? spawnPoint : target.transform);
 	}
 	
 	// Does nothing without a spawn point

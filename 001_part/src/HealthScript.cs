@@ -27,8 +27,9 @@ public class HealthScript : MonoBehaviour, IKillable, IHasSubObjects, IDamageabl
 	
 	public virtual void OnEnable()
 	{
-		// Cancel current timer, in case
+		// Cancel current timers, in case
 		healthBasic.lifeTimer.Cancel();
+		healthBasic.damageCooldown.Cancel();
 		healthBasic.TimedLifeStart(this);
 	}
 	

@@ -85,7 +85,7 @@ public class MachinePlatformRB: MachineToggle {
         float moveDelta = moveSpeed * Time.deltaTime;
         float rotateDelta = rotateSpeed * Time.deltaTime;
         //Travel or Rotate towards next waypoint
-        platformRB.MovePosition(platform.position + (waypoints[currentWaypoint].position - platform.position).normalized * moveDelta);
+        platformRB.MovePosition(Vector3.MoveTowards(platform.position, waypoints[currentWaypoint].position, moveDelta));
         platform.up = Vector3.RotateTowards(platform.up, waypoints[currentWaypoint].up, rotateDelta, 0);
     }
     public virtual void OnDrawGizmos()

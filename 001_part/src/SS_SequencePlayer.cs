@@ -100,7 +100,8 @@ public class SS_SequencePlayer : MonoBehaviour
             selectedClip = Mathf.Clamp(selectedClip, 1, fullSequence.sequence.Length);
             currentClip = fullSequence.sequence[selectedClip-1];
             currentClip.state = false;
-            StartCoroutine(PlayClip());
+            StopCoroutine("PlayClip");
+            StartCoroutine("PlayClip");
         }
 
         //Mark complete if done

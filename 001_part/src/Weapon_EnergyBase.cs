@@ -112,6 +112,8 @@ public class Weapon_EnergyBase : MonoBehaviour, IWeapon
 
 	public virtual void WeaponReset () 
 	{
+		ammoTimer.Cancel ();
+		fireState = false;
 	}
 
 	/// <summary>

@@ -118,6 +118,12 @@ public class Weapon_EnergyBlaster : Weapon_EnergyBase, IWeapon
 		return null;
 	}
 
+	public override void WeaponReset () 
+	{
+		base.WeaponReset ();
+		shootCooldown.Cancel ();
+	}
+
 	public override IEnumerator AmmoConsumptionCycle ()
 	{
 		ammoTimer.CancelTimer ();

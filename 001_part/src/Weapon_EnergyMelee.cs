@@ -132,6 +132,12 @@ public class Weapon_EnergyMelee : Weapon_EnergyBase, IWeapon
 		return null;
 	}
 
+	public override void WeaponReset () 
+	{
+		base.WeaponReset ();
+		shootCooldown.Cancel ();
+	}
+
 	public override IEnumerator AmmoConsumptionCycle ()
 	{
 		ammoTimer.CancelTimer ();

@@ -113,6 +113,7 @@ public class Weapon_Flamethrower : Weapon_EnergyBase, IWeapon
 	public override void WeaponReset () 
 	{
 		Debug.Log ("Weapon Flamethrower Reset");
+		base.WeaponReset ();
 		damageDelay.Cancel ();
 	}
 

@@ -76,7 +76,7 @@ public class Weapon_LaserBeam : Weapon_EnergyBase, IWeapon
 	
 	public override void WeaponReset () {
 		Debug.Log("Weapon Laser Reset");
-		
+		base.WeaponReset();
 		damageTimer.Cancel();
 	}
   	

@@ -93,5 +93,7 @@ public class Weapon_Melee : MonoBehaviour, IWeapon
 		isAttacking = false;
 	}
 	public void WeaponReset() {
+		shootCooldown.Cancel();
+		MeleeAttackStop();
 	}
 }

@@ -73,15 +73,17 @@ public class Weapon_Selector : MonoBehaviour, IWeapon
 	public void UnlockAllWeapons() {
 		for (int x = 0; x < allWeapons.Count; x++) allWeapons[x].unlockState = true;
 		GetAvailableWeapons();
+		currentSelection = availableWeapons.IndexOf(selectedWeapon);
 	}
 	
 	public void LockWeapon(int a)
 	{
+		allWeapons[a].FirePrimaryStop();
 		allWeapons[a].unlockState = false;
 		GetAvailableWeapons();
 		
-		if (allWeapons[a].weaponObject != null) allWeapons[a].weaponObject.SetActive(false);
 		if (selectedWeapon == allWeapons[a]) SelectWeapon(currentSelection > 1 ? currentSelection - 1 : availableWeapons.Count - 1);
+		else currentSelection = availableWeapons.IndexOf(selectedWeapon);
 	}
 	
 	/// <summary>
@@ -99,11 +101,13 @@ public class Weapon_Selector : MonoBehaviour, IWeapon
 		currentSelection = Mathf.Clamp(currentSelection, 0, availableWeapons.Count - 1);
 		selectedWeapon = availableWeapons[currentSelection];
 		
-		for (int x = 0; x < availableWeapons.Count; x++) 
+		for (int x = 0; x < allWeapons.Count; x++) 
 		{
-			GameObject obj = availableWeapons[x].weaponObject;
+			GameObject obj = allWeapons[x].weaponObject;
 			if (obj != null) {
-				obj.SetActive(x == currentSelection);
+				// The weapon taken up again clears the timers that stopped with its object.
+				if (allWeapons[x] == selectedWeapon && !obj.activeSelf) selectedWeapon.WeaponReset();
+				obj.SetActive(allWeapons[x] == selectedWeapon);
 			}
 		}
 		
