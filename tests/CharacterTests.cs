@@ -148,8 +148,10 @@ public class CharacterTests : World
 	{
 		Floor();
 		GameObject cam = Prefab("FPSCam");
-		Child(cam, "Pivot");
-		GameObject go = Obj("FPS", new Vector3(0, 1, 0));
+		Child(cam, "Pivot"); Child(cam, "Spare");
+		GameObject ship = Obj("Ship");
+		GameObject go = Obj("FPS", new Vector3(0, 1, 0), ship.transform);
+		go.SetActive(true);
 		go.AddComponent<Rigidbody>().useGravity = false;
 		go.AddComponent<CapsuleCollider>();
 		StandardCharacterFPS fps = go.AddComponent<StandardCharacterFPS>();
@@ -158,11 +160,14 @@ public class CharacterTests : World
 		fps.floorRaycast.isHitDistance = 0.6f; fps.wallRaycast.isHitDistance = 0.3f;
 		fps.floorRaycast.mask = fps.wallRaycast.mask = 1;
 		fps.moveStats.moveSpeed = 5; fps.moveStats.jumpSpeed = 5;
-		Activate(fps);
+		Activate(ship.transform);
 		Input.SetAxis("Mouse X", 0.25f);
 		Host.Frame(60);
 		Input.SetAxis("Mouse X", 0);
-		Assert.True(GameObject.Find("FPSCam(Clone)").transform.GetChild(0).forward.x > 0.99f);
+		Transform copy = GameObject.Find("FPSCam(Clone)").transform;
+		Assert.Null(copy.parent); // at the scene root, not under the character's parent
+		Assert.True(copy.GetChild(0).forward.x > 0.99f);
+		Assert.Equal(Vector3.forward, copy.GetChild(1).forward);
 		Input.SetAxis("Vertical", 1);
 		Host.Frame(60);
 		Assert.True(go.transform.forward.x > 0.9f && go.transform.position.x > 2, "walk: " + go.transform.position);
@@ -334,7 +339,7 @@ public class CharacterTests : World
 	}
 
 	[Fact]
-	public void Issue4_LocalCameraSidescroller_copies_prefab_at_scene_root_and_takes_named_else_first_child()
+	public void J10_LocalCameraSidescroller_copies_prefab_at_scene_root_and_takes_named_else_first_child()
 	{
 		Floor();
 		GameObject squad = Obj("Squad");
@@ -349,34 +354,10 @@ public class CharacterTests : World
 		Assert.Same(unnamed.localCam.localCameraParent.GetChild(0), unnamed.localCam.localCamera);
 		Host.Frame(1);
 		Assert.Equal(named.transform.position, copy.position);
-		Assert.Equal(Vector3.zero, named.localCam.cameraPrefab.transform.position);
 	}
 
 	[Fact]
-	public void Issue4_StandardCharacterFPS_copies_prefab_at_scene_root_and_turns_its_first_child()
-	{
-		GameObject cam = Prefab("FPSCam");
-		Transform pivot = Child(cam, "Pivot").transform, spare = Child(cam, "Spare").transform;
-		GameObject ship = Obj("Ship");
-		GameObject go = Obj("FPS", new Vector3(0, 1, 0), ship.transform);
-		go.SetActive(true);
-		go.AddComponent<Rigidbody>().useGravity = false;
-		go.AddComponent<CapsuleCollider>();
-		StandardCharacterFPS fps = go.AddComponent<StandardCharacterFPS>();
-		fps.cameraPrefab = cam;
-		fps.gControl = go.AddComponent<GravityControllerScript>();
-		Activate(ship.transform);
-		Transform copy = GameObject.Find("FPSCam(Clone)").transform;
-		Assert.Null(copy.parent);
-		Input.SetAxis("Mouse X", 0.25f);
-		Host.Frame(60);
-		Assert.True(copy.GetChild(0).forward.x > 0.99f);
-		Assert.Equal(Vector3.forward, copy.GetChild(1).forward);
-		Assert.Equal(Vector3.forward, pivot.forward);
-	}
-
-	[Fact]
-	public void Issue4_PlatformParenting2_disabled_releases_its_riders()
+	public void J14_PlatformParenting2_disabled_releases_its_riders()
 	{
 		GameObject rider;
 		PlatformParenting2 pp = Platform(out rider);

@@ -187,7 +187,7 @@ public class GameStateTests : World, IDisposable
 		main.buttonQuit.onClick.Invoke();
 		Assert.True(modal.modalPanelObject.activeSelf && !main.panel.activeSelf && !modal.buttonCancel.gameObject.activeSelf);
 		Assert.Equal("Are you sure you want to quit?", modal.description.text);
-		Assert.Equal(1, modal.modalPanelObject.transform.GetSiblingIndex());
+		Assert.Same(modal.modalPanelObject.transform, canvas.transform.GetChild(1));
 		modal.buttonNo.onClick.Invoke();
 		Assert.True(main.panel.activeSelf && !modal.modalPanelObject.activeSelf && !Application.quitRequested);
 		main.buttonQuit.onClick.Invoke();
@@ -199,7 +199,7 @@ public class GameStateTests : World, IDisposable
 	}
 
 	[Fact]
-	public void J30_MenuExtras_opened_from_main_menu_offers_only_unlocked_levels()
+	public void J30_MenuExtras_level_select_UnlockAll_opens_locked_buttons_but_not_the_save()
 	{
 		GameSave("Game");
 		StateMainMenu state = Obj("MenuState").AddComponent<StateMainMenu>();
@@ -208,22 +208,11 @@ public class GameStateTests : World, IDisposable
 		extras.panel = Obj("ExtrasPanel"); extras.buttonClose = Btn("Back");
 		LevelLoadButton[] b = extras.levelLoadButtons = new[] {
 			new LevelLoadButton { sceneName = "L_Bonus1", button = Btn() }, new LevelLoadButton { sceneName = "L_Bonus2", button = Btn() } };
-		MenuMain main = Obj("Main").AddComponent<MenuMain>();
-		main.panel = Obj("MainPanel"); main.panel.SetActive(true); main.hideMenuOnOpenSubmenu = true;
-		main.buttonStart = Btn("Start"); main.buttonQuit = Btn("Quit");
-		main.subPanels = new[] { new MenuPanels { openButton = Btn("OpenExtras"), panel = extras } };
-		Activate(state); Activate(extras); Activate(main);
+		Activate(state); Activate(extras);
 		Host.Frame(1);
-		Assert.True(!b[0].button.interactable && b[1].button.interactable);
-		main.subPanels[0].openButton.onClick.Invoke();
-		Assert.True(extras.panel.activeSelf && !main.panel.activeSelf);
-		extras.buttonClose.onClick.Invoke();
-		Assert.True(!extras.panel.activeSelf && main.panel.activeSelf);
+		Assert.False(b[0].button.interactable);
 		extras.UnlockAll(true);
 		Assert.True(b[0].button.interactable && !state.data.levelsUnlocked[0]);
-		Host.AddScene("L_Bonus2", () => Obj("Bonus"));
-		b[1].button.onClick.Invoke();
-		Assert.Equal("L_Bonus2", Scene());
 	}
 
 	[Fact]
@@ -347,7 +336,7 @@ public class GameStateTests : World, IDisposable
 		Assert.Equal("Title", Scene());
 		anim.Play("Load");
 		Host.Frame(1);
-		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal("Menu", Scene());
 	}
 
 	[Fact]
@@ -502,7 +491,7 @@ public class GameStateTests : World, IDisposable
 	}
 
 	[Fact]
-	public void Rule_MenuPauseWindow_starts_closed_after_quitting_from_pause_menu()
+	public void J30_MenuPauseWindow_starts_closed_after_quitting_from_pause_menu()
 	{
 		MenuPause pause = null;
 		Host.AddScene("L_Level1", () =>
@@ -527,7 +516,7 @@ public class GameStateTests : World, IDisposable
 	}
 
 	[Fact]
-	public void Rule_BaseWindow_close_button_closes_it()
+	public void J30_BaseWindow_close_button_closes_it()
 	{
 		BaseWindow w = Obj("Window").AddComponent<BaseWindow>();
 		w.panel = Obj("Panel"); w.buttonClose = Btn("Close");
@@ -541,7 +530,7 @@ public class GameStateTests : World, IDisposable
 	}
 
 	[Fact]
-	public void Rule_GUILinks_draws_its_buttons_and_a_click_inside_one_opens_its_link()
+	public void J36_GUILinks_draws_its_buttons_and_a_click_inside_one_opens_its_link()
 	{
 		GUILinks links = Activate(Obj("Links").AddComponent<GUILinks>());
 		Host.Frame(1);

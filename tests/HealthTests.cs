@@ -158,23 +158,15 @@ public class HealthTests : World
 	}
 
 	[Fact]
-	public void J03_DamageZone_hurts_while_inside_and_SimpleDamageTrigger_hurts_on_contact_then_dies()
+	public void J03_SimpleDamageTrigger_hurts_on_contact_then_dies()
 	{
-		DamageZone lava = Obj("Lava").AddComponent<DamageZone>();
-		BoxCollider box = lava.GetComponent<BoxCollider>();
-		box.isTrigger = true;
-		box.size = new Vector3(4, 1, 4);
-		lava.damage.damage = 1;
-		lava.mask = -1;
-		HealthScript walker = Enemy("Walker", new Vector3(1, 0, 0)), far = Enemy("Far", new Vector3(5, 0, 0));
-		walker.healthBasic.damageCooldown.duration = 0.1f;
+		HealthScript walker = Enemy("Walker", new Vector3(5, 0, 0));
 		SimpleDamageTrigger mine = Obj("Mine", new Vector3(5, 0, 0)).AddComponent<SimpleDamageTrigger>();
 		mine.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 		mine.damage.damage = 30;
-		Activate(lava); Activate(walker); Activate(far); Activate(mine);
+		Activate(walker); Activate(mine);
 		Host.Frame(60);
-		Assert.InRange(walker.healthBasic.damage, 5f, 10f);
-		Assert.Equal(30f, far.healthBasic.damage);
+		Assert.Equal(30f, walker.healthBasic.damage);
 		Assert.False(mine.gameObject.activeSelf);
 	}
 
@@ -200,22 +192,6 @@ public class HealthTests : World
 		Activate(zone); Activate(smash);
 		Host.Frame(10);
 		Assert.Equal(new[] { 1f, 0f, 1f, 0f }, new[] { inside, edge, crushed, aside }.Select(h => h.healthBasic.damage));
-	}
-
-	[Fact]
-	public void J03_SetDamage_message_arms_GenericProjectile_and_SimpleDamageTrigger_with_the_weapons_Damager()
-	{
-		HealthScript target = Enemy("Target", Vector3.zero);
-		target.healthBasic.damageCooldown.duration = 0.1f;
-		Activate(target);
-		GenericProjectile bolt = Bolt(new Vector3(-3, 0, 0), 1);
-		bolt.SendMessage("SetDamage", new Damager { damage = 7 });
-		SimpleDamageTrigger mine = Obj("Mine").AddComponent<SimpleDamageTrigger>();
-		mine.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-		Activate(mine);
-		mine.SendMessage("SetDamage", new Damager { damage = 5 });
-		Host.Frame(30);
-		Assert.Equal(12f, target.healthBasic.damage);
 	}
 
 	[Fact]

@@ -298,7 +298,7 @@ public class MachineTests : World
 		int exits = 0; npc.primaryText.onExit.AddListener(() => exits++);
 		Activate(npc);
 		npc.Activate();
-		Assert.True(td.state && td.mainPanel.activeSelf);
+		Assert.True(td.state && td.mainPanel.activeSelf && td.displayAnim.GetBool("State"));
 		var seen = new List<string>();
 		for (int i = 0; i < 60; i++)
 		{
@@ -310,7 +310,7 @@ public class MachineTests : World
 		Assert.Equal("Bob", td.nameText.text);
 		Host.Frame(130);
 		Assert.Equal(1, exits);
-		Assert.False(td.state || td.mainPanel.activeSelf);
+		Assert.False(td.state || td.mainPanel.activeSelf || td.displayAnim.GetBool("State"));
 		npc.Activate();
 		Assert.True(Until(() => td.mainText.text == "Again", 60));
 	}
@@ -482,18 +482,7 @@ public class MachineTests : World
 	}
 
 	[Fact]
-	public void Issue5_TextDisplay_Open_and_Close_drive_animator_State()
-	{
-		TextDisplay td = Dialogue();
-		td.Open(new TextSequence { sequence = new[] { Slot("Ann", "Yo") } });
-		Assert.True(td.displayAnim.GetBool("State"));
-		Host.Frame(40);
-		Assert.False(td.displayAnim.GetBool("State"));
-		Assert.True(td.state);
-	}
-
-	[Fact]
-	public void MachineRelay_Toggle_runs_and_stops_MachinePlatformRB_which_turns_at_its_waypoints_and_MachineRotator()
+	public void J38_MachineRelay_Toggle_runs_and_stops_MachinePlatformRB_which_turns_at_its_waypoints_and_MachineRotator()
 	{
 		MachinePlatformRB lift = Obj("Lift").AddComponent<MachinePlatformRB>();
 		Rigidbody rb = lift.platformRB = lift.gameObject.AddComponent<Rigidbody>();
@@ -521,7 +510,7 @@ public class MachineTests : World
 	}
 
 	[Fact]
-	public void Issue5_ActivationTrigger_SetState_fires_GameStateEvent()
+	public void J37_ActivationTrigger_SetState_fires_GameStateEvent()
 	{
 		ActivationTrigger trig = Obj("Lever").AddComponent<ActivationTrigger>();
 		trig.targetObject = trig.transform;
@@ -535,7 +524,7 @@ public class MachineTests : World
 	}
 
 	[Fact]
-	public void Issue5_EventTask_onSetEvent_can_be_wired_and_fires()
+	public void J45_EventTask_onSetEvent_can_be_wired_and_fires()
 	{
 		MultiActivator multi = Obj("Gate").AddComponent<MultiActivator>();
 		var log = new List<bool>();
@@ -549,7 +538,7 @@ public class MachineTests : World
 	}
 
 	[Fact]
-	public void Issue5_ButtonActivator_press_restarts_cooldown_and_fires_actionFailed()
+	public void J37_ButtonActivator_press_restarts_cooldown_and_fires_actionFailed()
 	{
 		ButtonActivator button = Button();
 		int ok = 0, failed = 0;
@@ -566,7 +555,7 @@ public class MachineTests : World
 	}
 
 	[Fact]
-	public void Issue5_AddToMessageQueue_plays_messages_in_order_with_delays()
+	public void J44_TextDisplayUIController_AddToMessageQueue_plays_messages_in_order_with_delays()
 	{
 		TextDisplayUIController ui = Hud();
 		ui.AddToMessageQueue("one", 1); ui.AddToMessageQueue("two", 0.5f);

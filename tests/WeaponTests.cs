@@ -335,17 +335,24 @@ public class WeaponTests : World
 	}
 
 	[Fact]
-	public void Semi_automatic_EnergyMelee_and_EnergyBlaster_fire_once_per_FirePrimaryStart()
+	public void J20_semi_automatic_energy_weapons_fire_once_per_FirePrimaryStart_shots_dealing_their_Damager_damage()
 	{
-		Weapon_EnergyMelee melee = Activate(EnergyMelee("Sword"));
+		HealthScript enemy = Enemy(Vector3.zero);
+		enemy.healthBasic.damageCooldown.duration = 0;
+		GameObject mine = Prefab("Mine");
+		mine.AddComponent<BoxCollider>().isTrigger = true;
+		mine.AddComponent<Rigidbody>().isKinematic = true;
+		mine.AddComponent<SimpleDamageTrigger>();
+		Weapon_EnergyMelee melee = EnergyMelee("Sword");
+		Arm(melee.launcher, melee.transform, mine, 3);
+		melee.damager.damage = 3;
 		Weapon_EnergyBlaster gun = Obj("Gun").AddComponent<Weapon_EnergyBlaster>();
-		Arm(gun.launcher, gun.transform, Prefab("Bolt"), 3);
-		gun.shootCooldown.duration = 0.1f;
-		Activate(gun);
+		Arm(gun.launcher, gun.transform, mine, 3);
+		gun.shootCooldown.duration = 0.1f; gun.damager.damage = 4;
+		Activate(melee); Activate(gun);
 		foreach (IWeapon w in new IWeapon[] { melee, gun }) w.FirePrimaryStart();
 		Host.Frame(30); // still held: no more swings or shots
-		Assert.Equal(1, Live(melee.launcher));
-		Assert.Equal(1, Live(gun.launcher));
+		Assert.Equal(7f, enemy.healthBasic.damage);
 		Assert.True(melee.animator.GetCurrentAnimatorStateInfo(0).IsName("Melee Attack"));
 	}
 
@@ -371,7 +378,7 @@ public class WeaponTests : World
 	}
 
 	[Fact]
-	public void WeaponReset_reaches_energy_weapons_through_the_selector()
+	public void Weapon_Selector_WeaponReset_reaches_energy_weapons_and_a_weapon_taken_up_again_is_reset()
 	{
 		HealthScript enemy = Enemy(new Vector3(0, 0, 5));
 		enemy.healthBasic.damageCooldown.duration = 0;

@@ -9,16 +9,6 @@ namespace UnityStandardAssets.ImageEffects
 		Material made;
 
 		protected Material material { get { if (made == null) made = new Material(shader); return made; } }
-
-		protected virtual void Start()
-		{
-			if (shader == null || !shader.isSupported) enabled = false;
-		}
-
-		protected virtual void OnDisable()
-		{
-			if (made) Destroy(made);
-		}
 	}
 
 	public class ContrastEnhance : MonoBehaviour { }

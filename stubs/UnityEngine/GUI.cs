@@ -1,7 +1,7 @@
 // Stand-in for Unity's immediate-mode GUI (no drawing; Button answers the host's clicks): not Unity's code.
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { ScaleToFit = 2 }
 
 	public class GUI
 	{

@@ -125,6 +125,7 @@ namespace UnityEngine
 				|| c.wait is Coroutine && ((Coroutine)c.wait).done
 				|| c.wait is AsyncOperation && ((AsyncOperation)c.wait).isDone);
 			Each("LateUpdate");
+			Render();
 			Each("OnGUI");
 			EndFrame();
 			inFrame = false;
@@ -136,6 +137,20 @@ namespace UnityEngine
 				if (d.Value <= Time.time) { pendingDestroy.Remove(d); DestroyNow(d.Key); }
 			Input.EndFrame();
 			if (sceneToLoad >= 0) { int s = sceneToLoad; sceneToLoad = -1; LoadNow(s); }
+		}
+
+		// As the renderer does after each enabled camera draws: its object's effects get the picture.
+		static void Render()
+		{
+			foreach (Camera cam in AllComponents.OfType<Camera>().Where(c => c.Runs).ToList())
+			{
+				object[] images = { new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.ARGB32), new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.ARGB32) };
+				foreach (Component c in cam.gameObject.components.Where(c => c is Behaviour && c.Runs && c.awoken).ToList())
+				{
+					MethodInfo m = Find(c.GetType(), "OnRenderImage", 2);
+					if (m != null) m.Invoke(c, images);
+				}
+			}
 		}
 
 		static void RunStarts()
@@ -381,13 +396,12 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public struct Scene
 	{
 		internal int index;
 		public string name { get { return index < 0 ? "" : Host.scenes[index].Key; } }
-		public int buildIndex { get { return index; } }
 	}
 
 	public static class SceneManager

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Force = 0, VelocityChange = 2, Acceleration = 5 }
 	[System.Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64 }
+	public enum RigidbodyConstraints { None = 0, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64 }
 	public enum QueryTriggerInteraction { UseGlobal = 0 }
 
 	public class Collider : Component
@@ -67,7 +67,7 @@ namespace UnityEngine
 		{
 			if (isKinematic) return;
 			float dt = Time.fixedDeltaTime;
-			velocity += mode == ForceMode.Force ? force * (dt / mass) : mode == ForceMode.Acceleration ? force * dt : mode == ForceMode.Impulse ? force / mass : force;
+			velocity += mode == ForceMode.Force ? force * (dt / mass) : mode == ForceMode.Acceleration ? force * dt : force;
 		}
 
 		public void MovePosition(Vector3 position) { moveTo = position; }
@@ -99,12 +99,9 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Vector3 relativeVelocity { get; private set; }
-		internal Collision(Collider self, Collider other)
+		internal Collision(Collider other)
 		{
 			collider = other; rigidbody = other != null ? other.attachedRigidbody : null;
-			Rigidbody r = self.attachedRigidbody;
-			relativeVelocity = (rigidbody != null ? rigidbody.velocity : Vector3.zero) - (r != null ? r.velocity : Vector3.zero);
 		}
 	}
 
@@ -345,7 +342,7 @@ namespace UnityEngine
 		static void Send(Collider self, Collider other, bool trig, string when)
 		{
 			if (self == null || !self.gameObject.activeInHierarchy) return;
-			object arg = trig ? (object)other : new Collision(self, other);
+			object arg = trig ? (object)other : new Collision(other);
 			string name = (trig ? "OnTrigger" : "OnCollision") + when;
 			GameObject go = self.gameObject;
 			go.SendMessage(name, arg, SendMessageOptions.DontRequireReceiver);

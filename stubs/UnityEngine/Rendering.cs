@@ -5,30 +5,28 @@ using UnityEngine.Rendering;
 
 namespace UnityEngine.Rendering
 {
-	public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
-	public enum ReflectionProbeType { Cube, Card }
-	public enum ReflectionProbeMode { Baked, Realtime, Custom }
-	public enum ReflectionProbeRefreshMode { OnAwake, EveryFrame, ViaScripting }
-	public enum ReflectionProbeTimeSlicingMode { AllFacesAtOnce, IndividualFaces, NoTimeSlicing }
-	public enum ReflectionProbeClearFlags { Skybox = 1, SolidColor = 2 }
+	public enum ShadowCastingMode { Off, On }
+	public enum ReflectionProbeType { }
+	public enum ReflectionProbeMode { Realtime = 1 }
+	public enum ReflectionProbeRefreshMode { }
+	public enum ReflectionProbeTimeSlicingMode { }
+	public enum ReflectionProbeClearFlags { Skybox = 1 }
 }
 
 namespace UnityEngine
 {
-	public enum RenderTextureFormat { ARGB32, Depth, ARGBHalf }
-	public enum ProceduralProcessorUsage { One, Half, All }
+	public enum RenderTextureFormat { ARGB32 }
+	public enum ProceduralProcessorUsage { One, All = 2 }
 
 	public class Shader : Object
 	{
-		public bool isSupported = true;
 		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
 	public class Material : Object
 	{
-		public Shader shader;
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		public Material(Shader shader) { this.shader = shader; }
+		public Material(Shader shader) { }
 		T Get<T>(string n) { object v; return values.TryGetValue(n, out v) ? (T)v : default(T); }
 		public void SetFloat(string name, float value) { values[name] = value; }
 		public float GetFloat(string name) { return Get<float>(name); }
