@@ -6,11 +6,6 @@ using Xunit;
 
 public class CameraTests : World
 {
-	static void Near(Vector3 want, Vector3 got, float tol = 1e-3f)
-	{
-		Assert.True(Vector3.Distance(want, got) < tol, "want " + want + " got " + got);
-	}
-
 	static float Ang(Quaternion a, Quaternion b)
 	{
 		return Vector3.Angle(a * Vector3.forward, b * Vector3.forward) + Vector3.Angle(a * Vector3.up, b * Vector3.up);

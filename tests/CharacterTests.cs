@@ -5,20 +5,6 @@ using Xunit;
 
 public class CharacterTests : World
 {
-	static VirtualStick Stick()
-	{
-		return new VirtualStick { up_Button = new VirtualButton(), down_Button = new VirtualButton(), left_Button = new VirtualButton(), right_Button = new VirtualButton() };
-	}
-
-	// A slot of the MasterInput prefab.
-	static VirtualController Pad(int number, bool active)
-	{
-		return new VirtualController { controllerNumber = number, active = active, ls = Stick(), rs = Stick(), dpad = Stick(),
-			leftTrigger = Stick(), rightTrigger = Stick(), A_Button = new VirtualButton(), B_Button = new VirtualButton(),
-			X_Button = new VirtualButton(), Y_Button = new VirtualButton(), lb_Button = new VirtualButton(), rb_Button = new VirtualButton(),
-			back_Button = new VirtualButton(), start_Button = new VirtualButton(), lsClick_Button = new VirtualButton(), rsClick_Button = new VirtualButton() };
-	}
-
 	static MasterInput Gamepad()
 	{
 		MasterInput mi = Obj("MasterInput").AddComponent<MasterInput>();

@@ -26,7 +26,6 @@ public class GameStateTests : World, IDisposable
 	static Button Btn(string name = "Button") { return UI<Button>(name); }
 	static Transform Child(string name, Transform parent) { GameObject g = Obj(name, default(Vector3), parent); g.SetActive(true); return g.transform; }
 	static string Scene() { return SceneManager.GetActiveScene().name; }
-	static void Press(string button) { Input.SetButton(button, true); Host.Frame(1); Input.SetButton(button, false); }
 
 	static MenuModal Modal()
 	{

@@ -8,14 +8,7 @@ public class MachineTests : World
 {
 	const string Y = "1 Y Button";
 
-	static void Near(Vector3 want, Vector3 got, float tol = 1e-3f)
-	{
-		Assert.True(Vector3.Distance(want, got) < tol, "want " + want + " got " + got);
-	}
-
 	static AnimationCurve Flat() { return new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 1)); }
-
-	static void Press(string button) { Input.SetButton(button, true); Host.Frame(1); Input.SetButton(button, false); }
 
 	static bool Until(System.Func<bool> done, int frames)
 	{

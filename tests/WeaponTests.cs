@@ -5,20 +5,11 @@ using Xunit;
 
 public class WeaponTests : World
 {
-	static VirtualController Pad()
-	{
-		Func<VirtualButton> b = () => new VirtualButton();
-		Func<VirtualStick> s = () => new VirtualStick { up_Button = b(), down_Button = b(), left_Button = b(), right_Button = b() };
-		return new VirtualController { active = true, controllerNumber = 1, ls = s(), rs = s(), dpad = s(), leftTrigger = s(), rightTrigger = s(),
-			A_Button = b(), B_Button = b(), X_Button = b(), Y_Button = b(), lb_Button = b(), rb_Button = b(),
-			back_Button = b(), start_Button = b(), lsClick_Button = b(), rsClick_Button = b() };
-	}
-
 	// A player whose Weapon_Selector holds the given weapons (children, active in the scene), and a gamepad.
 	static Weapon_Selector Armed(params Component[] weapons)
 	{
 		MasterInput mi = Obj("MasterInput").AddComponent<MasterInput>();
-		mi.allControllers = new[] { Pad() };
+		mi.allControllers = new[] { Pad(1, true) };
 		Activate(mi);
 		Weapon_Selector sel = Obj("Player").AddComponent<Weapon_Selector>();
 		foreach (Component w in weapons)

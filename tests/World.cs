@@ -42,4 +42,25 @@ public abstract class World : IDisposable
 		c.gameObject.SetActive(true);
 		return c;
 	}
+
+	protected static void Near(Vector3 want, Vector3 got, float tol = 1e-3f)
+	{
+		Assert.True(Vector3.Distance(want, got) < tol, "want " + want + " got " + got);
+	}
+
+	protected static void Press(string button) { Input.SetButton(button, true); Host.Frame(1); Input.SetButton(button, false); }
+
+	static VirtualStick Stick()
+	{
+		return new VirtualStick { up_Button = new VirtualButton(), down_Button = new VirtualButton(), left_Button = new VirtualButton(), right_Button = new VirtualButton() };
+	}
+
+	// A slot of the MasterInput prefab.
+	protected static VirtualController Pad(int number, bool active)
+	{
+		return new VirtualController { controllerNumber = number, active = active, ls = Stick(), rs = Stick(), dpad = Stick(),
+			leftTrigger = Stick(), rightTrigger = Stick(), A_Button = new VirtualButton(), B_Button = new VirtualButton(),
+			X_Button = new VirtualButton(), Y_Button = new VirtualButton(), lb_Button = new VirtualButton(), rb_Button = new VirtualButton(),
+			back_Button = new VirtualButton(), start_Button = new VirtualButton(), lsClick_Button = new VirtualButton(), rsClick_Button = new VirtualButton() };
+	}
 }
