@@ -70,6 +70,9 @@ public class GameStateTests : World, IDisposable
 		FileGameSave twin = GameSave("Slot1");
 		Host.Frame(1);
 		Assert.True(twin == null && b != null);
+		b.dataProfile.valueObject["list"] = new System.Collections.ArrayList();
+		b.WriteFile();
+		Assert.Throws<System.Runtime.Serialization.SerializationException>(() => b.ReadFile());
 		b.DeleteFile();
 		Assert.False(File.Exists(file));
 		Assert.Null(b.ReadFile());
@@ -137,6 +140,11 @@ public class GameStateTests : World, IDisposable
 		menu.buttonRevert.onClick.Invoke();
 		Assert.Equal(8f, menu.sliders[0].value);
 		Assert.Equal(8, StateOptions.instance.data.sliders[0]);
+		Resolution[] modes = Screen.resolutions;
+		res.value = 2; menu.buttonApply.onClick.Invoke();
+		Screen.resolutions = new[] { modes[0], modes[1] };
+		try { menu.buttonRevert.onClick.Invoke(); } finally { Screen.resolutions = modes; }
+		Assert.True(Screen.width == 1600 && Screen.height == 900);
 	}
 
 	[Fact]
@@ -254,11 +262,12 @@ public class GameStateTests : World, IDisposable
 		SO_SceneList list = ScriptableObject.CreateInstance<SO_SceneList>();
 		list.loaderScenes.Add("Default", "L_Loader"); list.scenes.Add("Level2", "L_Level2");
 		LoadSceneFromList loader = null;
+		bool button = true;
 		Host.AddScene("L_Loader", () =>
 		{
 			loader = Obj("Loader").AddComponent<LoadSceneFromList>();
 			loader.sceneList = list; loader.minimumDuration = 0.5f;
-			loader.continueButton = Btn("Continue"); loader.loadingBar = UI<Image>("Bar");
+			loader.continueButton = button ? Btn("Continue") : null; loader.loadingBar = UI<Image>("Bar");
 			Activate(loader);
 		});
 		Host.AddScene("L_Level2", () => Obj("Level2"));
@@ -272,10 +281,15 @@ public class GameStateTests : World, IDisposable
 		Assert.False(loader.isComplete || loader.continueButton.gameObject.activeSelf);
 		Host.Frame(15);
 		Assert.True(loader.isComplete && loader.continueButton.gameObject.activeSelf && loader.loadingBar.fillAmount == 1f);
+		Assert.True(Cursor.visible && Cursor.lockState == CursorLockMode.None);
 		Host.Frame(5);
 		Assert.Equal("L_Loader", Scene());
 		loader.continueButton.onClick.Invoke();
 		Host.Frame(1);
+		Assert.Equal("L_Level2", Scene());
+		button = false;
+		SceneManager.LoadScene("L_Loader");
+		Host.Frame(40);
 		Assert.Equal("L_Level2", Scene());
 	}
 

@@ -299,6 +299,11 @@ public class HealthTests : World
 		Host.Frame(70);
 		Assert.Equal(1, pool.Count(g => g.activeSelf));
 		Assert.Equal(2, spawner.totalRespawns);
+		spawner.SpawnAll();
+		spawner.infiniteRespawns = false; spawner.maxTotalRespawns = 4;
+		a.Damage(1); b.Damage(1);
+		Host.Frame(70);
+		Assert.True(pool.Count(g => g.activeSelf) == 1 && spawner.totalRespawns == 4);
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 
@@ -93,9 +94,10 @@ public class BaseFileSave : MonoBehaviour
     public virtual void DataSaver_Write(object obj, string filePath)
     {
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(filePath);
-        bf.Serialize(file, obj);
-        file.Close();
+        using(FileStream file = File.Create(filePath))
+        {
+            bf.Serialize(file, obj);
+        }
 
         print("File saved to: " + filePath);
     }
@@ -105,9 +107,11 @@ public class BaseFileSave : MonoBehaviour
         if(File.Exists(filePath))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(filePath, FileMode.Open);
-            obj = bf.Deserialize(file);
-            file.Close();
+            bf.Binder = new SaveDataBinder();
+            using(FileStream file = File.Open(filePath, FileMode.Open))
+            {
+                obj = bf.Deserialize(file);
+            }
             print("File loaded from: " + filePath);
         }
         else
@@ -115,5 +119,23 @@ public class BaseFileSave : MonoBehaviour
             obj = null;
         }
         return obj;
+    }
+}
+
+// Lets the save files make only the types that save data is made of
+public class SaveDataBinder : SerializationBinder
+{
+    static readonly System.Type[] saveTypes = { typeof(DataSaveProfile), typeof(System.Collections.Hashtable), typeof(DataOptions), typeof(DataMainMenu), typeof(GameData), typeof(DataPlayer), typeof(DataScene) };
+
+    public override System.Type BindToType(string assemblyName, string typeName)
+    {
+        foreach(System.Type type in saveTypes)
+        {
+            if(type.FullName == typeName)
+            {
+                return type;
+            }
+        }
+        throw new SerializationException("Type not allowed in a save file: " + typeName);
     }
 }

@@ -14,6 +14,7 @@ public class BasicEnemyRespawn : MonoBehaviour
 	public int totalRespawns;
 	public int maxTotalRespawns = 3;
 	public bool infiniteRespawns;
+	int pendingRespawns;
 	
     //This script spawns enemies/other objects
     //from a list in an ObjectPool
@@ -49,9 +50,9 @@ public class BasicEnemyRespawn : MonoBehaviour
 	
 	public virtual void OnPoolObjectDeath ()
 	{
-		// Limited mode: each death schedules one delayed spawn while the count stays below
-		// maxTotalRespawns.
-		if(canRespawn && totalRespawns < maxTotalRespawns && !infiniteRespawns)
+		// Limited mode: each death schedules one delayed spawn while the count, with the spawns
+		// still waiting, stays below maxTotalRespawns.
+		if(canRespawn && totalRespawns + pendingRespawns < maxTotalRespawns && !infiniteRespawns)
 		StartCoroutine(TimedSpawn());
 		
 		// Infinite mode ignores the count, so every death schedules another spawn.
@@ -109,7 +110,9 @@ public class BasicEnemyRespawn : MonoBehaviour
 	
 	public virtual IEnumerator TimedSpawn ()
 	{
+		pendingRespawns ++;
 		yield return new WaitForSeconds(this.spawnTime);
+		pendingRespawns --;
 		
 		SpawnOnce();
 	}

@@ -238,10 +238,10 @@ public class LevelGoal: MonoBehaviour  {
         if(debugTeleporter != null)
             debugTeleporter.activated = !debugTeleporter.activated;
         //Implode All Floaters
-        for(int i  = 0; i < totalFloaters; i++)
+        for(int i  = floatersDestroyed; i < totalFloaters; i++)
         {
-            // Calls FloaterDestroyed once per floater, which raises the per-floater and mission
-            // events as it goes; because of the clamp, repeated toggles add nothing further.
+            // Calls FloaterDestroyed once per floater not yet destroyed, which raises the per-floater
+            // and mission events as it goes; repeated toggles add nothing further.
             FloaterDestroyed();
         }
         //Enable Laser and Flamethrower

@@ -74,7 +74,7 @@ public class StateOptions : BaseGameState
             bool fullscreen = data.toggles[0];
             int vsync = data.dropdowns[1];
             Resolution[] resolutions = Screen.resolutions;
-            Resolution selRes = resolutions[(int)selectedIndex];
+            Resolution selRes = resolutions[Mathf.Clamp(selectedIndex, 0, resolutions.Length - 1)];
             Resolution curRes = Screen.currentResolution;
             
             if(selRes.width != curRes.width || selRes.height != curRes.height || fullscreen != Screen.fullScreen || vsync != QualitySettings.vSyncCount)

@@ -203,6 +203,10 @@ public class StateUtilities : BaseGameState
 
     public virtual void GetScreengrab()
     {
+        if(screenGrab != null)
+        {
+            Destroy(screenGrab);
+        }
         screenGrab = new RenderTexture(Screen.width, Screen.height, 16, RenderTextureFormat.ARGB32);
     }
 

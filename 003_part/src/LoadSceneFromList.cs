@@ -31,8 +31,11 @@ public class LoadSceneFromList : MonoBehaviour {
 
     private void Start()
     {
-        continueButton.gameObject.SetActive(false);
-        continueButton.onClick.AddListener(AllowSceneActivation);
+        if (continueButton != null)
+        {
+            continueButton.gameObject.SetActive(false);
+            continueButton.onClick.AddListener(AllowSceneActivation);
+        }
         loadingBar.gameObject.SetActive(false);
 
         progress = 0f;
@@ -45,8 +48,9 @@ public class LoadSceneFromList : MonoBehaviour {
 
         LoadScene();
 
-        Cursor.visible = false;
-        Cursor.lockState = CursorLockMode.Locked;
+        // The cursor stays free while the continue button is used, so it can be clicked.
+        Cursor.visible = useButton;
+        Cursor.lockState = useButton ? CursorLockMode.None : CursorLockMode.Locked;
     }
 
     void Update()
@@ -61,7 +65,10 @@ public class LoadSceneFromList : MonoBehaviour {
 
     public IEnumerator SceneLoadProcess()
     {
-        continueButton.gameObject.SetActive(false);
+        if (continueButton != null)
+        {
+            continueButton.gameObject.SetActive(false);
+        }
 
         loadingBar.fillAmount = 0;
         loadingBar.gameObject.SetActive(useLoadingBar);
@@ -108,12 +115,12 @@ public class LoadSceneFromList : MonoBehaviour {
 
         // Without the button, the scene activates right after onComplete and replaces this loader
         // scene.
-        if (!useButton)
+        if (!useButton || continueButton == null)
         {
             asyncOp.allowSceneActivation = true;
         }
 
-        if(useButton)
+        if(useButton && continueButton != null)
         {
             continueButton.gameObject.SetActive(true);
         }
