@@ -192,6 +192,10 @@ public class HealthTests : World
 		Activate(zone); Activate(smash);
 		Host.Frame(10);
 		Assert.Equal(new[] { 1f, 0f, 1f, 0f }, new[] { inside, edge, crushed, aside }.Select(h => h.healthBasic.damage));
+		zone.transform.localScale = Vector3.one * 2; // now holds the edge
+		smash.transform.rotation = Quaternion.Euler(0, 180, 0); // B's center turns to x 9, onto the one aside
+		Host.Frame(10);
+		Assert.Equal(new[] { 1f, 1f, 1f, 1f }, new[] { inside, edge, crushed, aside }.Select(h => h.healthBasic.damage));
 	}
 
 	[Fact]

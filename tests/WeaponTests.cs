@@ -146,8 +146,9 @@ public class WeaponTests : World
 		Weapon_EnergyBlaster gun = Obj("EnergyBlaster").AddComponent<Weapon_EnergyBlaster>();
 		Arm(gun.launcher, gun.transform, Prefab("Bolt"), 5);
 		gun.ammoMax = 10; gun.ammoConsumeRate = 5; gun.ammoTimer.duration = 0.25f; gun.shootCooldown.duration = 0.05f;
-		int overheats = 0;
+		int overheats = 0, ends = 0;
 		gun.onOverheatStart.AddListener(() => overheats++);
+		gun.onOverheatEnd.AddListener(() => ends++);
 		Activate(gun);
 		for (int i = 0; i < 3; i++) { gun.FirePrimaryStart(); gun.FirePrimaryStop(); Host.Frame(5); }
 		Assert.Equal(2, Live(gun.launcher)); // the third press finds it overheated
@@ -159,8 +160,12 @@ public class WeaponTests : World
 		Host.Frame(60);
 		Assert.False(gun.overheated);
 		Assert.Equal(0f, gun.ammoSpent);
+		Assert.Equal(1, ends); // not on idle regen steps
 		gun.FirePrimaryStart();
 		Assert.Equal(3, Live(gun.launcher));
+		gun.automatic = true; gun.FirePrimaryStop(); Host.Frame(30);
+		gun.FirePrimaryStart(); Host.Frame(1);
+		Assert.Equal(5f, gun.ammoSpent); // an automatic shot heats once
 	}
 
 	[Fact]

@@ -19,7 +19,7 @@ public class DamageZone : MonoBehaviour
 	public virtual void OnTriggerStay()
 	{
 		// Harvest all colliders inside
-		Collider[] hitColliders = Physics.OverlapBox(transform.position + col.center, col.size * 0.5f, transform.rotation, mask, QueryTriggerInteraction.UseGlobal);
+		Collider[] hitColliders = Physics.OverlapBox(transform.TransformPoint(col.center), Vector3.Scale(col.size, transform.lossyScale) * 0.5f, transform.rotation, mask, QueryTriggerInteraction.UseGlobal);
 		
 		// Check if any colliders are IDamageable, then damage once
 		foreach(Collider hitCol in hitColliders)

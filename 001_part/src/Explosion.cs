@@ -116,7 +116,7 @@ public class Explosion
 		Physics.Raycast(pos.position, desiredDir, out hit, radius, mask);
 		
 		// Calculate distance between current position and object position
-		float distanceInterval		= hit.distance / radius; // Take raycast hit
+		float distanceInterval		= (hit.collider != null && hit.collider.transform == target ? hit.distance : desiredDir.magnitude) / radius; // Take raycast hit on the target, else its distance
 		Vector3 currentPositionForce = desiredDir.normalized * forceFalloff.Evaluate(distanceInterval) * force;
 		float currentPositionDamage = damageFalloff.Evaluate(distanceInterval) * damage;
 		

@@ -47,7 +47,7 @@ public class PhysicsLauncher : MonoBehaviour{
 				// Waiting for the fixed update lets the zeroed velocity take effect before the
 				// impulse is added.
 				yield return new WaitForFixedUpdate();
-                if ((object)@object != System.Reflection.Missing.Value)
+                if (@object != null && @object.GetComponent<Rigidbody>())
                     @object.GetComponent<Rigidbody>().AddForce(this.transform.up * force, ForceMode.VelocityChange);
 
 				if (gameObject.GetComponent<AudioSource> ()) {
@@ -68,7 +68,8 @@ public class PhysicsLauncher : MonoBehaviour{
 			float adjustedForce = force *(gameObject.GetComponent<BoxCollider> ().size.y - transform.InverseTransformPoint(@object.transform.position).y);
 
 			yield return new WaitForFixedUpdate();
-			@object.GetComponent<Rigidbody> ().AddForce (transform.up * adjustedForce, ForceMode.Acceleration);
+			if (@object != null && @object.GetComponent<Rigidbody>())
+				@object.GetComponent<Rigidbody> ().AddForce (transform.up * adjustedForce, ForceMode.Acceleration);
         }
 
         if (forceType == physicsType.Wind && 
@@ -79,7 +80,8 @@ public class PhysicsLauncher : MonoBehaviour{
             float a = force * (gameObject.GetComponent<BoxCollider>().size.y - transform.InverseTransformPoint(@object.transform.position).y);
 
             yield return new WaitForFixedUpdate();
-            @object.GetComponent<Rigidbody>().AddForce(transform.up * (a * 10) , ForceMode.Force);
+            if (@object != null && @object.GetComponent<Rigidbody>())
+                @object.GetComponent<Rigidbody>().AddForce(transform.up * (a * 10) , ForceMode.Force);
         }
     }
 

@@ -26,8 +26,8 @@ public class SmashKiller : MonoBehaviour			// Special class for smashers in Crit
 	{
 		// Get all intersecting coordinates from each box collider
 		// Harvest all colliders inside
-		Collider[] hitCollidersA	= Physics.OverlapBox(colliderA.transform.position + colliderA.center, colliderA.size * 0.5f, colliderA.transform.rotation, mask, QueryTriggerInteraction.UseGlobal);
-		Collider[] hitCollidersB	= Physics.OverlapBox(colliderB.transform.position + colliderB.center, colliderB.size * 0.5f, colliderB.transform.rotation, mask, QueryTriggerInteraction.UseGlobal);
+		Collider[] hitCollidersA	= Physics.OverlapBox(colliderA.transform.TransformPoint(colliderA.center), Vector3.Scale(colliderA.size, colliderA.transform.lossyScale) * 0.5f, colliderA.transform.rotation, mask, QueryTriggerInteraction.UseGlobal);
+		Collider[] hitCollidersB	= Physics.OverlapBox(colliderB.transform.TransformPoint(colliderB.center), Vector3.Scale(colliderB.size, colliderB.transform.lossyScale) * 0.5f, colliderB.transform.rotation, mask, QueryTriggerInteraction.UseGlobal);
 		
 		// Debug
 		debugColA					= hitCollidersA;
@@ -57,7 +57,7 @@ public class SmashKiller : MonoBehaviour			// Special class for smashers in Crit
     {
         Gizmos.color = Color.red;
 		// DrawCube takes full size, so this matches the half extents given to the query.
-		Gizmos.DrawCube(colliderA.transform.position + colliderA.center, colliderA.size);
-		Gizmos.DrawCube(colliderB.transform.position + colliderB.center, colliderB.size);
+		Gizmos.DrawCube(colliderA.transform.TransformPoint(colliderA.center), Vector3.Scale(colliderA.size, colliderA.transform.lossyScale));
+		Gizmos.DrawCube(colliderB.transform.TransformPoint(colliderB.center), Vector3.Scale(colliderB.size, colliderB.transform.lossyScale));
     }
 }

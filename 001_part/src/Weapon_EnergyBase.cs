@@ -173,11 +173,11 @@ public class Weapon_EnergyBase : MonoBehaviour, IWeapon
 		ammoSpent -= amount;
 		if (ammoSpent <= 0) 
 		{
+			bool wasOverheated = overheated;
 			overheated = false;
 
-			// Called on every regen step that ends at or below zero, so it also fires when the
-			// weapon was not overheated.
-			if (onOverheatEnd != null) onOverheatEnd.Invoke ();
+			// Called only on the regen step that ends an overheat.
+			if (wasOverheated && onOverheatEnd != null) onOverheatEnd.Invoke ();
 
 			ammoSpent = Mathf.Clamp (ammoSpent, 0, ammoMax);
 		}

@@ -136,14 +136,12 @@ public class Weapon_EnergyBlaster : Weapon_EnergyBase, IWeapon
 			{
 				fireState = false;
 
-				// FirePrimaryOnce already starts the cooldown and uses ammo unless infinite, so an
-				// automatic shot here uses ammo twice.
+				// FirePrimaryOnce already starts the cooldown and uses ammo unless infinite.
 				FirePrimaryOnce ();
 				shootCooldown.StartTimer (this);
 
 				if (!infinite)
 				{
-					AmmoConsume (ammoConsumeRate);
 					ammoTimer.StartTimer (this);
 				}
 			}

@@ -168,7 +168,7 @@ public class Weapon_LaserBeam : Weapon_EnergyBase, IWeapon
   	
   	/// <summary>
   	/// The texture's x scale is half the hit distance, so a hit at 20 units tiles the texture 10
-  	/// times. On a miss hit.distance is 0, so the scale is 0.
+  	/// times. On a miss the drawn length is used instead.
   	/// </summary>
   	public virtual void LaserVFX2(RaycastHit hit) {
   		if (hit.collider != null) {
@@ -200,7 +200,7 @@ public class Weapon_LaserBeam : Weapon_EnergyBase, IWeapon
   			laser.SetPosition(0, laserStart.position);
   			laser.SetPosition(1, laserEnd.position);
   			
-	        laser.material.SetTextureScale("_MainTex", new Vector2(hit.distance * 0.5f, 1));
+	        laser.material.SetTextureScale("_MainTex", new Vector2(rayLength * 0.5f, 1));
 	        
 	        if (laserSparksControl != null) laserSparksControl.UpdateLaser();
 	        

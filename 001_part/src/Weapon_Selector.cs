@@ -199,10 +199,6 @@ public class Weapon_Selector : MonoBehaviour, IWeapon
         if (controller.leftTrigger.up_Button.onButtonStay || controller.rightTrigger.up_Button.onButtonStay) {
             if (!safety) weap.FirePrimaryStay();
         }
-        if (controller.leftTrigger.up_Button.onButtonUp || controller.rightTrigger.up_Button.onButtonUp) {
-            yield return new WaitForSeconds(0.01f);
-            weap.FirePrimaryStop();
-        }
         if (controller.lb_Button.onButtonDown) {
             if (!safety) weap.FireSecondaryStart();
         }
@@ -228,6 +224,10 @@ public class Weapon_Selector : MonoBehaviour, IWeapon
         }
         if (controller.dpad.right_Button.onButtonDown) {
 
+        }
+        if (controller.leftTrigger.up_Button.onButtonUp || controller.rightTrigger.up_Button.onButtonUp) {
+            yield return new WaitForSeconds(0.01f);
+            weap.FirePrimaryStop();
         }
 	
 	}
