@@ -31,6 +31,9 @@ public class CameraTests : World
 		Near(shaker.targetShake, rig.shake.pos);
 		Assert.True(Mathf.Abs(rig.shake.pos.x) <= 1 && Mathf.Abs(rig.shake.pos.y) <= 1 && rig.shake.pos.z == 0);
 		Near(new Vector3(3, 3.8f, -10) + rig.shake.pos, cam.transform.position);
+		shaker.shakeRange.rot = new Vector3(0, 0, 10);
+		Host.Frame(30);
+		Assert.True(rig.shake.rot.z != 0 && Ang(Quaternion.Euler(rig.shake.rot), cam.transform.rotation) < 0.1f);
 	}
 
 	[Fact]
@@ -132,7 +135,7 @@ public class CameraTests : World
 		Assert.True(Ang(camGo.transform.rotation, fast.transform.rotation) < 0.1f);
 		Vector3 flat = camGo.transform.forward; flat.y = 0;
 		Near(flat.normalized, upright.transform.forward);
-		Near(-camGo.transform.forward, uv.transform.forward);
+		Near(camGo.transform.forward, uv.transform.forward);
 	}
 
 	[Fact]

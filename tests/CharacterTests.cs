@@ -94,6 +94,9 @@ public class CharacterTests : World
 		Input.SetAxis("1 Left Stick X", -1);
 		Host.Frame(60);
 		Assert.True(t.position.x < x - 1 && t.position.x > x - 6 && t.forward.x < -0.9f, "left from the wall: " + t.position + " " + t.forward);
+		BasicSensor sweep = new BasicSensor { isHitDistance = 9 };
+		sweep.SendRBSweep(c.GetComponent<Rigidbody>(), Vector3.right);
+		Assert.True(sweep.isHit && sweep.hitInfo.collider.name == "Wall" && sweep.distance > 1, "sweep: " + sweep.distance);
 		Host.Frame(60);
 		Assert.True(t.position.y < 0.5f && !anim.GetBool("isGrounded"), "off the ledge: " + t.position);
 	}
@@ -157,6 +160,10 @@ public class CharacterTests : World
 		Input.SetAxis("Vertical", 1);
 		Host.Frame(60);
 		Assert.True(go.transform.forward.x > 0.9f && go.transform.position.x > 2, "walk: " + go.transform.position);
+		float x = go.transform.position.x;
+		Input.SetAxis("Vertical", -1);
+		Host.Frame(60);
+		Assert.True(go.transform.forward.x > 0.9f && go.transform.position.x < x - 1, "back: " + go.transform.position);
 		Input.SetAxis("Vertical", 0);
 		Input.SetButton("Jump", true);
 		Host.Frame(6);

@@ -90,8 +90,9 @@ public class BasicSensor
 		RaycastHit hit = new RaycastHit ();
 		RaycastHit[] hits = rb.SweepTestAll(dir);
 		
-		if(hits.Equals(true))		
-			isHit = distance < isHitDistance;
+		foreach (RaycastHit h in hits)
+			if (hit.collider == null || h.distance < hit.distance) hit = h;
+		isHit = hit.collider != null && hit.distance < isHitDistance;
 		return hit;
 	}
 }

@@ -84,6 +84,7 @@ public class CameraRigSidescroller
 		
 		//Offset
 		target.Rotate(offsetRot, rotationSpace);
+		target.Rotate(newOffsetRot, rotationSpace);
 	}
 	
 	public virtual float ClampAngle ( float angle , float min , float max )

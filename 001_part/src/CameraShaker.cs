@@ -97,6 +97,7 @@ public class CameraShaker : MonoBehaviour
 		float yRot = Random.Range(0 - shakeRange.rot.y, 0 + shakeRange.rot.y);
 		float zRot = Random.Range(0 - shakeRange.rot.z, 0 + shakeRange.rot.z);
 		Vector3 targetRot = new Vector3(xRot, yRot, zRot);
+		rig.shake.rot = targetRot;
 	}
 
 	/// <summary>

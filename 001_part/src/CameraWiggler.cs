@@ -19,11 +19,14 @@
 		public virtual void Start () {}
 		
 		/// <summary>
-		/// A new coroutine starts on every enable; Unity stops coroutines on disable, so only one
-		/// runs at a time.
+		/// A new coroutine starts on every enable; OnDisable stops it, so only one runs at a time.
 		/// </summary>
 		public virtual void OnEnable () {
-			StartCoroutine(ShakeUpdate());
+			StartCoroutine("ShakeUpdate");
+		}
+
+		public virtual void OnDisable () {
+			StopCoroutine("ShakeUpdate");
 		}
 
 		public virtual void LateUpdate () {

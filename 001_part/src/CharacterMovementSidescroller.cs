@@ -59,7 +59,7 @@ public class CharacterMovementSidescroller
                         if (floorRaycast.isHit && floorRaycast.hitAngle < 60f) //moves parallel to surface when grounded and not steeply inclined..
                             mover.MovePlanar(rb, dir, moveStats.moveSpeed, moveStats.moveAcceleration);	
                         if (!floorRaycast.isHit) //moves additively when airborne..
-                            mover.MovePlanarAdditive(rb, dir * stickTilt, moveStats.moveSpeed * 1.75f, moveStats.moveAcceleration * 0.15f);	
+                            mover.MovePlanarAdditive(rb, dir, moveStats.moveSpeed * 1.75f, moveStats.moveAcceleration * 0.15f);	
                     }
                 }
             }

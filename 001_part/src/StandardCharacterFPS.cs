@@ -40,7 +40,7 @@ public partial class StandardCharacterFPS : MonoBehaviour
     public virtual void TestControls()
     {
         float tilt;
-        tilt = Mathf.Abs(Input.GetAxis("Vertical"));
+        tilt = Input.GetAxis("Vertical");
         Transform t = (Transform)base.GetComponent(typeof(Transform));
         Rigidbody rigid = (Rigidbody)base.GetComponent(typeof(Rigidbody));
 
@@ -59,7 +59,7 @@ public partial class StandardCharacterFPS : MonoBehaviour
 
         // The tilt must be above the 0.1 dead zone before the body turns toward the camera's
         // forward direction.
-        if (tilt > 0.1f)
+        if (Mathf.Abs(tilt) > 0.1f)
             FaceDirection(localCamera.forward);
 
         MoveForward(tilt);
@@ -96,9 +96,9 @@ public partial class StandardCharacterFPS : MonoBehaviour
         {
             // Tilt up to 0.1 counts as no input. The same 0.1 threshold is used for facing in
             // TestControls.
-            if (stickTilt > 0.1f)
+            if (Mathf.Abs(stickTilt) > 0.1f)
             {
-                if (wallRaycast.isHit == false)
+                if (wallRaycast.isHit == false || stickTilt < 0)
                 {
                     moveVector = vectorForward;
 
@@ -117,7 +117,7 @@ public partial class StandardCharacterFPS : MonoBehaviour
             // With moveVector left at zero, this calls MovePlanar toward no movement at 20% of the
             // acceleration, which slows the character gradually. It only happens while grounded,
             // so airborne momentum is kept.
-            if (stickTilt <= 0.1f && floorRaycast.isHit == true)
+            if (Mathf.Abs(stickTilt) <= 0.1f && floorRaycast.isHit == true)
             {
                 //Decelerate planar movement while grounded so the player comes to a slow stop
                 mover.MovePlanar(rigidbody, moveVector, moveStats.moveSpeed, moveStats.moveAcceleration * 0.2f);

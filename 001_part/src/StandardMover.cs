@@ -270,12 +270,11 @@ public class StandardMover
 		RBJump2(obj,dir,50f);
 	}
 	
-	public virtual void VectorMoveInDirection(Vector3 obj,Vector3 dir,float accel)
+	public virtual void VectorMoveInDirection(ref Vector3 obj,Vector3 dir,float accel)
 	{
 		float a  = accel * Time.deltaTime;
 		
 		var dirvec = new Vector3(dir.x,dir.y,dir.z);
-		// obj is a copy of the vector, so the caller's value is unchanged.
 		obj = Vector3.Lerp (obj,obj + dirvec,a);	
 	}
 	

@@ -24,9 +24,9 @@ public class UVCameraFacingBillboard : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Pointing toward position minus the camera's forward makes the back face the camera,
-		// which suits quads whose visible side faces -Z.
-		transform.LookAt(transform.position + mainCamera.transform.rotation * -Vector3.forward, mainCamera.transform.rotation * Vector3.up);
+		// Pointing along the camera's forward turns the -Z side toward the camera, which suits
+		// quads whose visible side faces -Z.
+		transform.LookAt(transform.position + mainCamera.transform.rotation * Vector3.forward, mainCamera.transform.rotation * Vector3.up);
 	}
 
 	public virtual void findCamera()
