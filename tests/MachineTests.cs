@@ -293,13 +293,14 @@ public class MachineTests : World
 		npc.Activate();
 		Assert.True(td.state && td.mainPanel.activeSelf && td.displayAnim.GetBool("State"));
 		var seen = new List<string>();
-		for (int i = 0; i < 60; i++)
+		for (int i = 0; i < 90; i++)
 		{
 			Host.Frame(1);
 			string s = td.mainText.text;
 			if (s != "" && (seen.Count == 0 || seen[seen.Count - 1] != s)) seen.Add(s);
+			if (s == "G" && seen.Count == 3) td.SelectPrevious(); // back while typing
 		}
-		Assert.Equal(new[] { "H", "Hi", "G", "Go" }, seen);
+		Assert.Equal(new[] { "H", "Hi", "G", "H", "Hi", "G", "Go" }, seen);
 		Assert.Equal("Bob", td.nameText.text);
 		Host.Frame(130);
 		Assert.Equal(1, exits);
@@ -338,6 +339,9 @@ public class MachineTests : World
 		Host.Frame(20);
 		Assert.Equal(1, exited);
 		Assert.False(sp.isPlaying);
+		sp.PlaySequence(); sp.SelectClip(3); sp.SelectClip(4); // closed while the last clip waits
+		Host.Frame(70);
+		Assert.Equal(2, exited);
 	}
 
 	[Fact]
@@ -437,6 +441,7 @@ public class MachineTests : World
 		Host.Frame(30);
 		Assert.Equal(0.5f, fsm.currentState.elapsedTime, 2);
 		fsm.SetState("Alert");
+		fsm.SetState("Missing");
 		Assert.True(!idle.activeSelf && alert.activeSelf);
 		GameObject door = Obj("Door");
 		Animator anim = door.AddComponent<Animator>();

@@ -366,6 +366,10 @@ public class WeaponTests : World
 		ObjectPoolConfig asset;
 		ObjectPoolSystem sys = PoolSystem(out asset);
 		for (int i = 0; i < 4; i++) Assert.Same(sys.Spawn(0), sys.pool[0].instance); // reuse, create, restart oldest, restart oldest
+		sys.config.maxPoolSize = 3; sys.Spawn(1); // pool full: a new one replaces the oldest of the other category
+		Assert.Same(sys.Spawn(1), sys.pool[0].instance); // active
+		sys.pool[1].instance.SetActive(false);
+		Assert.Same(sys.Spawn(0), sys.pool[0].instance); // inactive
 	}
 
 	[Fact]

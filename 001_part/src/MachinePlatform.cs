@@ -90,7 +90,7 @@ public class MachinePlatform: MachineToggle {
             {
                 if(waypoints[i] != null)
                     Gizmos.DrawWireSphere(waypoints[i].position, gizmoRadius);
-                if (i + 1 < waypoints.Length)
+                if (i + 1 < waypoints.Length && waypoints[i] != null && waypoints[i + 1] != null)
                     Gizmos.DrawLine(waypoints[i].position, waypoints[i + 1].position);
             }
         }

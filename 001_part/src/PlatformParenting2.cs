@@ -33,7 +33,9 @@ public class PlatformParenting2 : MonoBehaviour
 				GameObject current = (GameObject)newChildren[i];
 				// Removing inside this loop shifts the later items down, so the item after a
 				// removed one is skipped until the next frame.
-				if (!current.activeSelf)
+				if (current == null)
+					newChildren.Remove(current);
+				else if (!current.activeSelf)
 				{
 					newChildren.Remove(current);
 					RemoveParent(current);

@@ -48,6 +48,7 @@ public class ReflectionProbeGrid : MonoBehaviour
 	[ContextMenu("DeleteGrid")]
 	public virtual void DeleteGrid()
 	{
+		origin = GetComponent<Transform>();
 		// Destroy is deferred to the end of the frame, so the children are still present while
 		// this loop walks them.
 		var enumerator = origin.GetEnumerator();
@@ -71,6 +72,7 @@ public class ReflectionProbeGrid : MonoBehaviour
 	[ContextMenu("GenerateGrid")]
 	public virtual void GenerateGrid()
 	{
+		refProbe = (ReflectionProbe)GetComponent<ReflectionProbe>();
 		DeleteGrid();
 		// Grid dimensions are truncated to int, so a size of 2.9 gives 2 probes on that axis.
 		allProbes = new GameObject[(int)gridSize.x, (int)gridSize.y, (int)gridSize.z];

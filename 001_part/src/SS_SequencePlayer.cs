@@ -86,9 +86,10 @@ public class SS_SequencePlayer : MonoBehaviour
     {
         
         selectedClip = input; //select a clip to play or not
+        StopCoroutine("PlayClip");
 
-        // When the sequence is already complete, any further selection closes it instead of
-        // playing a clip.
+        // When the sequence is already complete, any further selection but SelectPreviousClip
+        // closes it instead of playing a clip.
         if (fullSequence.sequenceComplete == true)
         {
             selectedClip = Mathf.Clamp(selectedClip, 1, fullSequence.sequence.Length);
@@ -100,7 +101,6 @@ public class SS_SequencePlayer : MonoBehaviour
             selectedClip = Mathf.Clamp(selectedClip, 1, fullSequence.sequence.Length);
             currentClip = fullSequence.sequence[selectedClip-1];
             currentClip.state = false;
-            StopCoroutine("PlayClip");
             StartCoroutine("PlayClip");
         }
 
@@ -126,6 +126,7 @@ public class SS_SequencePlayer : MonoBehaviour
     {
         // Going back does not check clip state, and the clamp keeps the result at 1 or above.
         var newClip = selectedClip - 1;
+        fullSequence.sequenceComplete = false;
         SelectClip(newClip);
     }
 

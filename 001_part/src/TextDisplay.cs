@@ -35,6 +35,7 @@ public class TextDisplay : MonoBehaviour
     public void SelectSlot(int position)
     {
         selection = position;
+        StopCoroutine("TypeWriter");
 
         // Make sure the selected text isn't over the index length, if it is start the close function and reset the old text
         if(allText.sequenceComplete)
@@ -56,7 +57,7 @@ public class TextDisplay : MonoBehaviour
             ClearText();
 
             // Begin the typewriter coroutine display
-            StartCoroutine(TypeWriter(currentText.mainText));
+            StartCoroutine("TypeWriter", currentText.mainText);
             // Set the image display
             SetImageState();
             // Call any events for this slot
@@ -66,8 +67,8 @@ public class TextDisplay : MonoBehaviour
         // If at end of sequence, stop
         if (selection >= allText.sequence.Length)
         {
-            // Set after the last slot has started typing, so that slot is still shown and only the
-            // next select closes.
+            // Set after the last slot has started typing, so that slot is still shown and only a
+            // later SelectNext or SelectSlot closes.
             allText.sequenceComplete = true;
         }
     }
@@ -94,6 +95,7 @@ public class TextDisplay : MonoBehaviour
 
     public void SelectPrevious()
     {
+        allText.sequenceComplete = false;
         SelectSlot(selection - 1);
     }
 

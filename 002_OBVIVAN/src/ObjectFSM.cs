@@ -59,7 +59,7 @@ public class ObjectFSM : MonoBehaviour
  	public void SetState (string a)
  	{
  		// Names must match exactly, and the first match in allStates wins.
- 		if (currentState != GetState(a))
+ 		if (currentState != GetState(a) && GetState(a) != null)
  		{
  			currentState.OnStateExit();
  			ObjectState newState = new ObjectState();

@@ -21,6 +21,7 @@ public class TextDisplayTriggerB : MonoBehaviour
 		messageQueue = MessageQueuePlayer.instance;
 		if (activateOnAwake)
 		{
+			hasBeenActivated = true;
 			Activate();
 		}
 	}
