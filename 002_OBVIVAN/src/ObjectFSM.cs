@@ -59,7 +59,8 @@ public class ObjectFSM : MonoBehaviour
  	public void SetState (string a)
  	{
  		// Names must match exactly, and the first match in allStates wins.
- 		if (currentState != GetState(a) && GetState(a) != null)
+ 		ObjectState next = GetState(a);
+ 		if (currentState != next && next != null)
  		{
  			currentState.OnStateExit();
  			ObjectState newState = new ObjectState();

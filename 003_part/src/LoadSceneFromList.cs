@@ -36,6 +36,8 @@ public class LoadSceneFromList : MonoBehaviour {
             continueButton.gameObject.SetActive(false);
             continueButton.onClick.AddListener(AllowSceneActivation);
         }
+        // With no button to click, the scene opens by itself when loading ends.
+        useButton = useButton && continueButton != null;
         loadingBar.gameObject.SetActive(false);
 
         progress = 0f;
@@ -115,12 +117,12 @@ public class LoadSceneFromList : MonoBehaviour {
 
         // Without the button, the scene activates right after onComplete and replaces this loader
         // scene.
-        if (!useButton || continueButton == null)
+        if (!useButton)
         {
             asyncOp.allowSceneActivation = true;
         }
 
-        if(useButton && continueButton != null)
+        if(useButton)
         {
             continueButton.gameObject.SetActive(true);
         }
