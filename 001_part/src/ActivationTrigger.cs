@@ -102,8 +102,6 @@ public class ActivationTrigger : MonoBehaviour
     //Repeat detection of object around the ActivationZone
     public virtual IEnumerator ObjectDetection()
     {
-        var t = true;
-
         Transform tr = (Transform)this.GetComponent(typeof(Transform));
 
 
@@ -122,9 +120,9 @@ public class ActivationTrigger : MonoBehaviour
                         hitPlayer = true;
 
                 // Enter and exit fire only on a change, so staying inside does not repeat onEnter.
-                if (hitPlayer == false && playerPresent == t)
+                if (hitPlayer == false && playerPresent == true)
                     SetPlayer(false);
-                if (hitPlayer == t && playerPresent == false)
+                if (hitPlayer == true && playerPresent == false)
                     SetPlayer(true);
 
                 // The sphere is checked every 0.2 seconds while enabled. While disabled it polls
@@ -152,12 +150,11 @@ public class ActivationTrigger : MonoBehaviour
     /// </summary>
     public virtual IEnumerator OnChangeEnter()
     {
-        var t = true;
         while (true)
         {
             var playerPresentOld = playerPresent;
             yield return null;
-            if (playerPresentOld == false && playerPresent == t)
+            if (playerPresentOld == false && playerPresent == true)
             {
                 print("Player Entered!");
                 CallEvent(onEnter);
@@ -170,12 +167,11 @@ public class ActivationTrigger : MonoBehaviour
 
     public virtual IEnumerator OnChangeExit()
     {
-        var t = true;
         while (true)
         {
             var playerPresentOld = playerPresent;
             yield return null;
-            if (playerPresentOld == t && playerPresent == false)
+            if (playerPresentOld == true && playerPresent == false)
             {
                 print("Player Exited!");
                 CallEvent(onExit);

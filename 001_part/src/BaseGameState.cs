@@ -60,12 +60,11 @@ public class BaseGameState : MonoBehaviour
     // Check whether or not the slot contains the dataKey
     public virtual void SlotContentsCheck()
     {
-        bool expected = true;
         if(!slot.valueObject.ContainsKey(dataKey))
         {
             SlotEmptyStart();
         }
-        if(slot.valueObject.ContainsKey(dataKey) == expected)
+        if(slot.valueObject.ContainsKey(dataKey))
         {
             SlotFullStart();
         }

@@ -44,12 +44,11 @@ public class BaseMenu : MonoBehaviour
 	}
 	public virtual void TogglePanel()
 	{
-		bool state = true;
 		// Reads activeSelf once so the second check sees the state from before the first call
 		// changed it.
 		bool s = panel.activeSelf;
-		if (s == state)  ClosePanel();
-		if (s == !state) OpenPanel();
+		if (s)  ClosePanel();
+		if (!s) OpenPanel();
 	}
 	public virtual void SubscribeEvents()
 	{
@@ -89,12 +88,11 @@ public class BaseMenu : MonoBehaviour
 	}
 	public virtual void CloseAllSubPanels()
 	{
-		bool state = true;
 		if (subPanels.Length > 0)
 		{
 			for (int i = 0; i < subPanels.Length; i++) {
 				// Assumes every sub-panel has its own panel object assigned, or this throws.
-				if (subPanels [i].panel.panel.activeSelf == state) {
+				if (subPanels [i].panel.panel.activeSelf) {
 					subPanels [i].panel.ClosePanel();
 				}
 			}

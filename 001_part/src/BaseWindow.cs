@@ -34,11 +34,10 @@ public class BaseWindow : MonoBehaviour
 	}
 	public virtual void TogglePanel()
 	{
-		bool state = true;
 		// Captured before either call so only one of ClosePanel or OpenPanel runs.
 		bool s = panel.activeSelf;
-		if (s == state)  ClosePanel();
-		if (s == !state) OpenPanel();
+		if (s)  ClosePanel();
+		if (!s) OpenPanel();
 	}
 	public virtual void Awake()
 	{

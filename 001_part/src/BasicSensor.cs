@@ -40,7 +40,6 @@ public class BasicSensor
 	
 	public virtual RaycastHit DetectObstacleCapsule (Transform transform, Vector3 dir)
 	{
-		bool hitStatus = true;
 		CapsuleCollider myCol = transform.GetComponent <CapsuleCollider> ();
 		RaycastHit hit = new RaycastHit ();
 		// Sphere centres of the capsule ends; radius 0.95 keeps the cast from starting inside
@@ -49,18 +48,17 @@ public class BasicSensor
 		Vector3 p2 = transform.position + transform.up * (-myCol.height / 2 + myCol.radius);
 		bool hitObject = Physics.CapsuleCast (p1,p2,myCol.radius * 0.95f,dir,out hit,Mathf.Infinity ,mask);
 		
-		isHit = hitObject == hitStatus && hit.distance < isHitDistance;
+		isHit = hitObject && hit.distance < isHitDistance;
 		return hit;
 	}
 	
 	public virtual RaycastHit DetectObstacleSphere (Transform transform, Vector3 dir)
 	{
-		bool hitStatus = true;
 		CapsuleCollider myCol = transform.GetComponent <CapsuleCollider> ();
 		RaycastHit hit = new RaycastHit ();
 		bool hitObject = Physics.SphereCast (transform.position,myCol.radius * 0.95f,dir,out hit, Mathf.Infinity,mask);
 		
-		isHit = hitObject == hitStatus && hit.distance < isHitDistance;
+		isHit = hitObject && hit.distance < isHitDistance;
 		return hit;
 	}
 	

@@ -33,13 +33,12 @@ public class CharacterMovementSidescroller
     //Character Controller methods
     public virtual void MoveForward(float stickTilt, Transform transform)
     {
-        bool active = true;
         Vector3 dir = new Vector3();
         Rigidbody rb = transform.GetComponent<Rigidbody>();
         Vector3 forwardFacingVector = transform.forward * stickTilt;
         bool isMoving = stickTilt > 0.1f;
         // Movement only while active and a Rigidbody exists.
-        if (this.active == active && rb != null)
+        if (active && rb != null)
             {
                 if (isMoving || !isMoving)
                 {			
@@ -73,9 +72,8 @@ public class CharacterMovementSidescroller
 
     public virtual void Jump(Vector3 dir, Rigidbody a)
     {
-        bool active = true;
         if (a != null)
-            if (this.active == active)
+            if (active)
                 mover.Jump(a, dir * moveStats.jumpSpeed);
     }
 

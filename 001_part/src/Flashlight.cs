@@ -37,13 +37,11 @@ public class Flashlight : MonoBehaviour
 	/// </summary>
 	public virtual void ToggleFlashlight () 
 	{
-		var state = true;
-
 		if (!StateUtilities.pauseState && !safety)
 		{
 			flashlightState = !flashlightState;
 
-			if (flashlightState == state) EnableFlashlight ();
+			if (flashlightState == true) EnableFlashlight ();
 			else if (flashlightState == false) DisableFlashlight ();
 		}
 	}
@@ -54,11 +52,9 @@ public class Flashlight : MonoBehaviour
 	/// </summary>
 	public virtual void ToggleFlashlight (bool b) 
 	{
-		var state = true;
-
 		if (!StateUtilities.pauseState && !safety)
 		{
-			if (b == state) 
+			if (b == true) 
 			{
 				EnableFlashlight ();
 				flashlightState = b;

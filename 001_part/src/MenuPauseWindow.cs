@@ -53,16 +53,15 @@ public class MenuPauseWindow : BaseMenu
 	}
 	public virtual void TogglePause()
 	{
-		bool state = true;
 		// Flips first, so each call alternates between open and close.
 		menuState = !menuState;
-		if (menuState == state)
+		if (menuState == true)
 		{
 			OpenPanel ();
 			StateUtilities.SetPause (true);
 			StateUtilities.CursorSet(true);
 		}
-		else if (menuState == !state)
+		else if (menuState == false)
 		{
 			Debug.Log ("ClosePanel");
 			StartCoroutine (Delayed ());
@@ -70,17 +69,16 @@ public class MenuPauseWindow : BaseMenu
 	}
 	public virtual IEnumerator Delayed()
 	{
-		bool state = true;
-		float temp = 0;
+		float elapsed = 0;
 		// Waits about 0.05 s of unscaled time, because scaled time is stopped while paused, so the
 		// button press that closes the menu is not also seen as game input.
-		while (temp < 0.05f)
+		while (elapsed < 0.05f)
 		{
-			temp += Time.unscaledDeltaTime;
+			elapsed += Time.unscaledDeltaTime;
 			yield return null;
 		}	
 		StateUtilities.SetPause (false);
-		if (hideMouse == state)
+		if (hideMouse)
 		{
 			StateUtilities.CursorSet (false);
 		}

@@ -35,14 +35,13 @@ public class RespawnTester : MonoBehaviour
 	/// </summary>
 	public virtual void RespawnDead()
 	{
-		bool isDead = true;
 		var enumerator = ((IEnumerable)objects).GetEnumerator();
 		try
 		{
 			while (enumerator.MoveNext())
 			{
 				HealthScript child = (HealthScript)enumerator.Current;
-				if (child.healthBasic.isDead == isDead)
+				if (child.healthBasic.isDead)
 				{
 					child.Reset();
 				}
@@ -60,7 +59,6 @@ public class RespawnTester : MonoBehaviour
 	/// </summary>
 	public virtual void RespawnGroup()
 	{
-		bool shouldRespawn = true;
 		bool canRespawn = true;
 		for (int i = 0; i < objects.Length; i++)
 		{
@@ -69,7 +67,7 @@ public class RespawnTester : MonoBehaviour
 				canRespawn = false;
 			}
 		}
-		if (canRespawn == shouldRespawn)
+		if (canRespawn)
 		{
 			var enumerator = ((IEnumerable)objects).GetEnumerator();
 			try

@@ -38,7 +38,6 @@ public class SCAnimator
 	/// </summary>
 	public virtual void UpdateAnimator ()
     {
-        bool active = true;
         if (animator != null)
         {
             float velocRatio = 0;
@@ -47,11 +46,10 @@ public class SCAnimator
                 // moveSpeed zero gives infinity or NaN here before the clamp.
                 var rbspeed = rb.velocity.magnitude / moveSpeed;
                 // Lower bound 0.001 keeps the ratio off zero while the body is still.
-                var groundedSpeed = Mathf.Clamp(rbspeed, 0.001f, 1.0f);
-                velocRatio = groundedSpeed;
+                velocRatio = Mathf.Clamp(rbspeed, 0.001f, 1.0f);
                 animator.SetFloat("velocityRatio", velocRatio);
             }
-            if (this.active == active)
+            if (active)
             {
                 animator.SetFloat("velocityRatio", velocRatio);
                 animator.SetBool("isGrounded", isGrounded);

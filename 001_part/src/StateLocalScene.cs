@@ -35,7 +35,6 @@ public class StateLocalScene : MonoBehaviour
 
     public virtual void Initialize()
     {
-        bool state = true;
         DataScene localScene = StateGame.instance.data.sceneData[sceneNumber];
 
         // If the player is meant to be loaded
@@ -49,7 +48,7 @@ public class StateLocalScene : MonoBehaviour
             sceneState = StateGame.instance.data.sceneData[sceneNumber];
         }
         // Assign this data to the game memory if it doesn't exist
-        if(localScene.state != state)
+        if(!localScene.state)
         {
             StateGame.instance.data.sceneData[sceneNumber] = sceneState;
         }

@@ -129,12 +129,11 @@ public class TeleporterDoor01 : MonoBehaviour
 
 	public virtual IEnumerator Teleport()
 	{
-		bool allowTeleport = true;
 		CutsceneController controller = (CutsceneController)player.GetComponent(typeof(CutsceneController));
 		// The teleport fires 3 seconds after the fade begins, while the screen is dark from the
 		// fade that started after fadeOutDelay.
 		yield return new WaitForSeconds(3f + fadeOutDelay);
-		if (canTeleport == allowTeleport)
+		if (canTeleport)
 		{
 			controller.Teleport(destination);
 		}
@@ -182,8 +181,7 @@ public class TeleporterDoor01 : MonoBehaviour
 	/// </summary>
 	public virtual void UnlockState(bool open)
 	{
-		bool shouldOpen = true;
-		if (open == shouldOpen)
+		if (open)
 		{
 			var enumerator = ((IEnumerable)objectsToEnable).GetEnumerator();
 			try
@@ -228,7 +226,7 @@ public class TeleporterDoor01 : MonoBehaviour
 			}
 			currentDoorState = InitialDoorState.Open;
 		}
-		if (open != shouldOpen)
+		if (!open)
 		{
 			var enumerator3 = ((IEnumerable)objectsToEnable).GetEnumerator();
 			try

@@ -40,13 +40,12 @@ public class Weapon_Selector : MonoBehaviour, IWeapon
 	
 	public void GetAvailableWeapons()
 	{
-		bool state = true;
 		availableWeapons.Clear();
 		for (int x = 0; x < allWeapons.Count; x++) 
 		{
 			// Rebuilt from allWeapons in its own order, so indices into availableWeapons shift
 			// whenever a weapon is locked or unlocked.
-			if (allWeapons[x].unlockState == state) availableWeapons.Add(allWeapons[x]);
+			if (allWeapons[x].unlockState) availableWeapons.Add(allWeapons[x]);
 			
 			// Copies the slot's unlock flag onto a WeaponUnlockState on the weapon object, if it
 			// has one.
