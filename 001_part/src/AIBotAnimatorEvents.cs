@@ -81,7 +81,7 @@ public class AIBotAnimatorEvents : MonoBehaviour
         sensorDetection.GetTargetPosition(character.localCam.localCameraParent);
 
         //Ask the player character's base script to rotate itself
-        ((StandardCharacter2D)character).RotateCam(Mathf.Sign(sensorDetection.targetPosition.x));
+        character.RotateCam(Mathf.Sign(sensorDetection.targetPosition.x));
 
         //When we ask the enemy to face a direction it will disable movement
         DisableMovement();
@@ -98,7 +98,7 @@ public class AIBotAnimatorEvents : MonoBehaviour
         sensorDetection.GetTargetPosition(character.localCam.localCameraParent);
 
         //Ask the player character's base script to rotate itself
-        ((StandardCharacter2D)character).RotateCam(Mathf.Sign(sensorDetection.targetPosition.x));
+        character.RotateCam(Mathf.Sign(sensorDetection.targetPosition.x));
 
         //When we ask the enemy to face a direction it will disable movement
         DisableMovement();

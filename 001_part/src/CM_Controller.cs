@@ -31,20 +31,20 @@ public class CM_VirtualController
     {
         var copy = new CM_VirtualController() ;
         copy.name = name;
-        copy.ls = ls.DeepCopy () as CM_VirtualStick;
-        copy.rs = rs.DeepCopy () as CM_VirtualStick;
-        copy.dpad = dpad.DeepCopy () as CM_VirtualStick;
-        copy.triggers = triggers.DeepCopy () as CM_VirtualStick;
-        copy.aButton = aButton.DeepCopy () as CM_VirtualButton;
-        copy.bButton = bButton.DeepCopy () as CM_VirtualButton;
-        copy.xButton = xButton.DeepCopy () as CM_VirtualButton;
-        copy.yButton = yButton.DeepCopy () as CM_VirtualButton;
-        copy.lbButton = lbButton.DeepCopy () as CM_VirtualButton;
-        copy.rbButton = rbButton.DeepCopy () as CM_VirtualButton;
-        copy.backButton = backButton.DeepCopy () as CM_VirtualButton;
-        copy.startButton = startButton.DeepCopy () as CM_VirtualButton;
-        copy.lsClickButton = lsClickButton.DeepCopy () as CM_VirtualButton;
-        copy.rsClickButton = rsClickButton.DeepCopy () as CM_VirtualButton;
+        copy.ls = ls.DeepCopy ();
+        copy.rs = rs.DeepCopy ();
+        copy.dpad = dpad.DeepCopy ();
+        copy.triggers = triggers.DeepCopy ();
+        copy.aButton = aButton.DeepCopy ();
+        copy.bButton = bButton.DeepCopy ();
+        copy.xButton = xButton.DeepCopy ();
+        copy.yButton = yButton.DeepCopy ();
+        copy.lbButton = lbButton.DeepCopy ();
+        copy.rbButton = rbButton.DeepCopy ();
+        copy.backButton = backButton.DeepCopy ();
+        copy.startButton = startButton.DeepCopy ();
+        copy.lsClickButton = lsClickButton.DeepCopy ();
+        copy.rsClickButton = rsClickButton.DeepCopy ();
         return copy;
     }
         

@@ -115,7 +115,7 @@ public class GravitySurfaceNew : MonoBehaviour
         float meshIndex;
         for (int i = 0; i < objectsInZone.Count; i++)
         {
-            Collider affectedObject = objectsInZone[i] as Collider;
+            Collider affectedObject = objectsInZone[i];
 
             if (affectedObject != null)
             {

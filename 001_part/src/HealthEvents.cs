@@ -45,7 +45,7 @@ public class HealthEvents
 	/// </summary>
 	public virtual void OnDeath()
 	{
-		if ((UnityEngine.Object)deathSoundRef != (UnityEngine.Object)null)
+		if (deathSoundRef != null)
 		{
 			deathSoundRef.PlayDeath();
 		}
@@ -64,17 +64,17 @@ public class HealthEvents
 		{
 			onDamage.Invoke(amount);
 		}
-		if ((UnityEngine.Object)ps != (UnityEngine.Object)null)
+		if (ps != null)
 		{
 			ps.Play();
 		}
 		// A randomizer takes precedence: the plain AudioSource plays only when no randomizer was
 		// found.
-		if ((UnityEngine.Object)sndRand != (UnityEngine.Object)null)
+		if (sndRand != null)
 		{
 			sndRand.Play();
 		}
-		if ((UnityEngine.Object)snd != (UnityEngine.Object)null && (UnityEngine.Object)sndRand == (UnityEngine.Object)null)
+		if (snd != null && sndRand == null)
 		{
 			snd.Play();
 		}
@@ -93,36 +93,36 @@ public class HealthEvents
 	/// </summary>
 	public virtual void InstantiateDamageObject(Transform parentTransform)
 	{
-		if ((UnityEngine.Object)damageParticles != (UnityEngine.Object)null)
+		if (damageParticles != null)
 		{
 			psRef = (GameObject)UnityEngine.Object.Instantiate(damageParticles, parentTransform.position, parentTransform.rotation);
 			// Parenting makes the effects follow and be destroyed with the object.
 			psRef.transform.parent = parentTransform;
 			ps = (ParticleSystem)psRef.GetComponent(typeof(ParticleSystem));
 		}
-		if ((UnityEngine.Object)damageSound != (UnityEngine.Object)null)
+		if (damageSound != null)
 		{
 			sndRef = (GameObject)UnityEngine.Object.Instantiate(damageSound, parentTransform.position, parentTransform.rotation);
 			sndRef.transform.parent = parentTransform;
 			AudioSource audioSource = (AudioSource)sndRef.GetComponent(typeof(AudioSource));
 			DamageSoundRandomizer randomizer = (DamageSoundRandomizer)sndRef.GetComponent(typeof(DamageSoundRandomizer));
 			// Null checks keep an earlier reference if the prefab lacks the component.
-			if ((UnityEngine.Object)randomizer != (UnityEngine.Object)null)
+			if (randomizer != null)
 			{
 				sndRand = randomizer;
 			}
-			if ((UnityEngine.Object)audioSource != (UnityEngine.Object)null)
+			if (audioSource != null)
 			{
 				snd = audioSource;
 			}
 		}
-		if ((UnityEngine.Object)deathSound != (UnityEngine.Object)null)
+		if (deathSound != null)
 		{
 			// Only the randomizer is kept; a death sound prefab without one never plays.
 			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(deathSound, parentTransform.position, parentTransform.rotation);
 			gameObject.transform.parent = parentTransform;
 			DamageSoundRandomizer deathRandomizer = (DamageSoundRandomizer)gameObject.GetComponent(typeof(DamageSoundRandomizer));
-			if ((UnityEngine.Object)deathRandomizer != (UnityEngine.Object)null)
+			if (deathRandomizer != null)
 			{
 				deathSoundRef = deathRandomizer;
 			}

@@ -44,7 +44,7 @@ public class HealthSubObjectChain : IResettable
 	/// </summary>
 	public virtual void UpdateParent()
 	{
-		if ((UnityEngine.Object)parent != (UnityEngine.Object)null)
+		if (parent != null)
 		{
 			IHasSubObjects hasSubObjects = (IHasSubObjects)parent.GetComponent(typeof(IHasSubObjects));
 			if (!RuntimeServices.EqualityOperator(hasSubObjects, null))
@@ -67,7 +67,7 @@ public class HealthSubObjectChain : IResettable
 				object current = enumerator.Current;
 				// Every entry must be a GameObject or coercible to one; a null or destroyed entry
 				// fails at GetComponent.
-				GameObject gameObject = (GameObject)(((object)current is GameObject) ? current : RuntimeServices.Coerce(current, typeof(GameObject)));
+				GameObject gameObject = (GameObject)((current is GameObject) ? current : RuntimeServices.Coerce(current, typeof(GameObject)));
 				IKillable killable = (IKillable)gameObject.GetComponent(typeof(IKillable));
 				UnityRuntimeServices.Update(enumerator, gameObject);
 				if (!RuntimeServices.EqualityOperator(killable, null))
@@ -86,7 +86,7 @@ public class HealthSubObjectChain : IResettable
 			while (enumerator.MoveNext())
 			{
 				object current = enumerator.Current;
-				GameObject gameObject = (GameObject)(((object)current is GameObject) ? current : RuntimeServices.Coerce(current, typeof(GameObject)));
+				GameObject gameObject = (GameObject)((current is GameObject) ? current : RuntimeServices.Coerce(current, typeof(GameObject)));
 				IKillable killable = (IKillable)gameObject.GetComponent(typeof(IKillable));
 				UnityRuntimeServices.Update(enumerator, gameObject);
 				if (!RuntimeServices.EqualityOperator(killable, null))
@@ -110,7 +110,7 @@ public class HealthSubObjectChain : IResettable
 			while (enumerator.MoveNext())
 			{
 				object current = enumerator.Current;
-				GameObject gameObject = (GameObject)(((object)current is GameObject) ? current : RuntimeServices.Coerce(current, typeof(GameObject)));
+				GameObject gameObject = (GameObject)((current is GameObject) ? current : RuntimeServices.Coerce(current, typeof(GameObject)));
 				// Every child must carry a HealthScript, or reading healthBasic fails.
 				HealthScript healthScript = (HealthScript)gameObject.GetComponent(typeof(HealthScript));
 				UnityRuntimeServices.Update(enumerator, gameObject);

@@ -16,7 +16,7 @@ public class LookAtCamera : MonoBehaviour
 	public virtual void Start()
 	{
 		// Only searches for the camera tagged MainCamera when no transform was assigned.
-		if (!(bool)mainCamera)
+		if (!mainCamera)
 		{
 			findCamera();
 		}

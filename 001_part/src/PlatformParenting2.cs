@@ -30,7 +30,7 @@ public class PlatformParenting2 : MonoBehaviour
 		{
 			for (int i = 0; i < newChildren.Count; i++)
 			{
-				GameObject current = (GameObject)newChildren[i];
+				GameObject current = newChildren[i];
 				// Removing inside this loop shifts the later items down, so the item after a
 				// removed one is skipped until the next frame.
 				if (current == null)
@@ -102,7 +102,7 @@ public class PlatformParenting2 : MonoBehaviour
 		{
 			while (enumerator.MoveNext())
 			{
-				GameObject child = (GameObject)enumerator.Current;
+				GameObject child = enumerator.Current;
 				if (child != null)
 				{
 					child.transform.parent = null;

@@ -29,7 +29,7 @@ public class ReflectionProbeGrid : MonoBehaviour
 
 	public virtual void Start()
 	{
-		refProbe = (ReflectionProbe)GetComponent<ReflectionProbe>();
+		refProbe = GetComponent<ReflectionProbe>();
 		// The template is disabled so only the generated children render.
 		refProbe.enabled = false;
 		origin = GetComponent<Transform>();
@@ -72,7 +72,7 @@ public class ReflectionProbeGrid : MonoBehaviour
 	[ContextMenu("GenerateGrid")]
 	public virtual void GenerateGrid()
 	{
-		refProbe = (ReflectionProbe)GetComponent<ReflectionProbe>();
+		refProbe = GetComponent<ReflectionProbe>();
 		DeleteGrid();
 		// Grid dimensions are truncated to int, so a size of 2.9 gives 2 probes on that axis.
 		allProbes = new GameObject[(int)gridSize.x, (int)gridSize.y, (int)gridSize.z];
@@ -84,7 +84,7 @@ public class ReflectionProbeGrid : MonoBehaviour
 				{
 					GameObject probe = new GameObject("World Probe");
 					Transform probeTransform = probe.GetComponent<Transform>();
-					ReflectionProbe rProbe = (ReflectionProbe)probe.AddComponent<ReflectionProbe>();
+					ReflectionProbe rProbe = probe.AddComponent<ReflectionProbe>();
 					probeTransform.parent = origin;
 					// Each probe sits one template size apart; with a size of 10 on x, index 3 is
 					// at x = 30 before centring.

@@ -195,7 +195,7 @@ public class SCAIBotController : MonoBehaviour
         Collider[] colliders = Physics.OverlapSphere(trans.position + trans.forward * distOffset, range, targetMask);
         var found = false;
         for (var i = 0; i < colliders.Length; i++)
-            if (colliders[i] == ((Transform) sensor.target).GetComponent(typeof(Collider)) as Collider) found = true;
+            if (colliders[i] == sensor.target.GetComponent(typeof(Collider)) as Collider) found = true;
         // Attack button is written every frame, so it stays down for as long as the target is in
         // range.
         controllerOutput.B_Button.onButtonDown = found;

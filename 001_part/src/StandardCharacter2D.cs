@@ -62,7 +62,7 @@ public class StandardCharacter2D : MonoBehaviour {
         if (activeMasterControl && enableControl) localInput = remoteInput.DeepCopy();
         // Move reads the stick before UpdateStick, so it uses the raw value written by the
         // controller source.
-        Move((float)localInput.ls.stickValues.x); // LEFT STICK LEFT & RIGHT
+        Move(localInput.ls.stickValues.x); // LEFT STICK LEFT & RIGHT
 
         localInput.ls.UpdateStick();
 

@@ -93,7 +93,7 @@ public class StateOptions : BaseGameState
             data.dropdowns[1] = vsync;
 
             Resolution[] resolutions = Screen.resolutions;
-            Resolution selRes = resolutions[(int)res];
+            Resolution selRes = resolutions[res];
             Resolution curRes = Screen.currentResolution;
             
             if(selRes.width != curRes.width || selRes.height != curRes.height || fullscreen != Screen.fullScreen || vsync != QualitySettings.vSyncCount)
@@ -124,7 +124,7 @@ public class StateOptions : BaseGameState
         this.masterAudioMixer.SetFloat("MasterVolume", ((data.sliders[0] / 10f) * 50f) - 50f);
         this.masterAudioMixer.SetFloat("SFX_Volume", ((data.sliders[1] / 10f) * 50f) - 50f);
         this.masterAudioMixer.SetFloat("MusicVolume", ((data.sliders[2] / 10f) * 50f) - 50f);
-        QualitySettings.SetQualityLevel((int)data.dropdowns[2], true);
+        QualitySettings.SetQualityLevel(data.dropdowns[2], true);
 
         foreach (Camera camera in Camera.allCameras)
         {
@@ -205,7 +205,7 @@ public class StateOptions : BaseGameState
             LightShafts[] allLightShafts = FindObjectsOfType<LightShafts>();
             if (allLightShafts.Length > 0)
             {
-                foreach (LightShafts lightShaft in allLightShafts as LightShafts[])
+                foreach (LightShafts lightShaft in allLightShafts)
                 {
                     lightShaft.enabled = data.toggles[13];
                 }     

@@ -16,7 +16,7 @@ public class UVCameraFacingBillboard : MonoBehaviour
 
 	public virtual void Start()
 	{
-		if (!(bool)mainCamera)
+		if (!mainCamera)
 		{
 			findCamera();
 		}
