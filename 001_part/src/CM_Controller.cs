@@ -105,9 +105,8 @@ public class CM_VirtualStick
     /// </summary>
     public virtual  void UpdateStick ()
     {
-        // Atan2(x, y) measures from +y, so pushing up gives 0 degrees and right gives 90; 57.29578
-        // converts radians to degrees.
-        var y = Mathf.Atan2(stickValues.x, stickValues.y) * 57.29578f;
+        // Atan2(x, y) measures from +y, so pushing up gives 0 degrees and right gives 90.
+        var y = Mathf.Atan2(stickValues.x, stickValues.y) * Mathf.Rad2Deg;
         stickAngle = Quaternion.Euler(0, y, 0);
         // Squared length, so half tilt (0.5) yields 0.25 and a diagonal (1,1) yields 2 before
         // clamping to 1.
