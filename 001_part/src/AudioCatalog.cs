@@ -47,17 +47,17 @@ public class ClipSettings
 	/// </summary>
 	public virtual float GetRandomPitch()
 	{
-		float get = UnityEngine.Random.Range(pitch - pitchVariation, pitch + pitchVariation);
-		get = Mathf.Clamp(get, 0f, 3f);
-		return get;
+		float randomPitch = UnityEngine.Random.Range(pitch - pitchVariation, pitch + pitchVariation);
+		randomPitch = Mathf.Clamp(randomPitch, 0f, 3f);
+		return randomPitch;
 	}
 
 	public virtual float GetRandomVolume()
 	{
 		// Clamped to 0..1, so 0.95 ± 0.1 never exceeds 1.
-		float get = UnityEngine.Random.Range(volume - volumeVariation, volume + volumeVariation);
-		get = Mathf.Clamp(get, 0f, 1f);
-		return get;
+		float randomVolume = UnityEngine.Random.Range(volume - volumeVariation, volume + volumeVariation);
+		randomVolume = Mathf.Clamp(randomVolume, 0f, 1f);
+		return randomVolume;
 	}
 }
 

@@ -30,12 +30,12 @@ public class BringToFront : MonoBehaviour
 	public virtual IEnumerator Delayed ()
 	{
 		Debug.Log ("Selected");
-		float temp = 0;
+		float elapsed = 0;
 		// Waits about 0.05 s of unscaled time, so it also works while paused.
-		while (temp < 0.05f)
+		while (elapsed < 0.05f)
 		{
 			Debug.Log ("delayed");
-			temp += Time.unscaledDeltaTime;
+			elapsed += Time.unscaledDeltaTime;
 			yield return null;
 		}
 		transform.SetAsLastSibling ();

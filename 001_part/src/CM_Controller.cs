@@ -110,8 +110,8 @@ public class CM_VirtualStick
         stickAngle = Quaternion.Euler(0, y, 0);
         // Squared length, so half tilt (0.5) yields 0.25 and a diagonal (1,1) yields 2 before
         // clamping to 1.
-        var val = Vector2.SqrMagnitude(stickValues);
-        stickTilt = Mathf.Clamp(val, 0, 1);
+        var distance = Vector2.SqrMagnitude(stickValues);
+        stickTilt = Mathf.Clamp(distance, 0, 1);
         // Dead zone: squared tilt 0.05 is about 0.22 raw stick deflection.
         onStick = stickTilt > 0.05f;
     }

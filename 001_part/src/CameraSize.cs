@@ -34,7 +34,7 @@ public class CameraSize : MonoBehaviour {
         // Fraction of screen height to remove as bars. At 1.78 against 2.35 it is 1 - 0.757 =
         // 0.243, so the rect starts at y 0.12 with height 0.757. A screen wider than the target
         // makes it negative and the rect exceeds the screen.
-        float one = 1 - (currentAspectRatio / targetAspectRatio);
-        cam.rect = new Rect(0, one/2, 1, 1-one);
+        float barFraction = 1 - (currentAspectRatio / targetAspectRatio);
+        cam.rect = new Rect(0, barFraction/2, 1, 1-barFraction);
     }
 }

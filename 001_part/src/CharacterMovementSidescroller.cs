@@ -24,8 +24,8 @@ public class CharacterMovementSidescroller
     {
         var fn = floorRaycast.hitInfo.normal;
 
-        var averageNormal = Vector3.Cross(fn, -transform.forward);
-        var fdir = Vector3.Cross(fn, averageNormal);
+        var sideAxis = Vector3.Cross(fn, -transform.forward);
+        var fdir = Vector3.Cross(fn, sideAxis);
         wallRaycast.SendCapsuleCast(transform, fdir, wallRaycast.isHitDistance);
         floorRaycast.SendSphereCast(transform, -transform.up, floorRaycast.isHitDistance);
     }

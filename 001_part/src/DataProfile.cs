@@ -31,14 +31,14 @@ public class DataProfile
         return slot[(int)slotCoord.x].data[(int)slotCoord.y];
     }
 
-    public virtual void Clone(DataProfile targetDataProfile)
+    public virtual void Clone(DataProfile sourceDataProfile)
     {
         for(int x = 0; x < slot.Length; x ++)
         {
             for(int y = 0; y < slot[x].data.Length; y ++)
             {
-                slot[x].data[y].name = targetDataProfile.slot[x].data[y].name;
-                slot[x].data[y].valueObject = targetDataProfile.slot[x].data[y].valueObject;
+                slot[x].data[y].name = sourceDataProfile.slot[x].data[y].name;
+                slot[x].data[y].valueObject = sourceDataProfile.slot[x].data[y].valueObject;
             }
         }
     }
@@ -59,9 +59,9 @@ public class Data
     public string name = "New Slot";
     public object valueObject;
 
-    public virtual void Clone(Data targetData)
+    public virtual void Clone(Data sourceData)
     {
-        name = targetData.name;
-        valueObject = targetData.valueObject;
+        name = sourceData.name;
+        valueObject = sourceData.valueObject;
     }
 }

@@ -54,13 +54,13 @@ public class Explosion
 			RaycastHit hit		= new RaycastHit();
 			// Raycast aims at the collider's transform origin, so an object only counts as hit
 			// when that ray's first hit is its own collider.
-			Vector3 distIDK		= currentTransform.position - pos.position;
-			Physics.Raycast(pos.position, distIDK, out hit, radius, mask);
+			Vector3 toTarget		= currentTransform.position - pos.position;
+			Physics.Raycast(pos.position, toTarget, out hit, radius, mask);
 			bool isExplodable	= (hit.collider == cols[i]); // check if there is a clear line of sight between explosion and object
 			
 			// Calculate distance between current position and object position
 			float distanceInterval		= hit.distance / radius; // Take raycast hit
-			Vector3 currentDir			= distIDK.normalized;
+			Vector3 currentDir			= toTarget.normalized;
 			Vector3 currentPositionForce = currentDir * forceFalloff.Evaluate(distanceInterval) * force;
 			float currentPositionDamage = damageFalloff.Evaluate(distanceInterval) * damage;
 			

@@ -129,12 +129,12 @@ public class MainCameraRig2D : MonoBehaviour {
         targetOffset.y = Mathf.Clamp(targetOffset.y, -1f, 10f);
 
 
-        float speed = 45;
+        float yawSpeed = 45;
 
             // Stick turns at 45 * 1.5 = 67.5 degrees per second at full tilt, mouse at 4.5 scaled
             // by axis delta; a 0.1 dead zone ignores drift.
-            if(Mathf.Abs(Input.GetAxis("1 Right Stick X")) > 0.1f) rig.offsetRot.y = rig.offsetRot.y + speed * Input.GetAxis("1 Right Stick X") * 1.5f * Time.deltaTime;
-            if(Mathf.Abs(Input.GetAxis("MouseX")) > 0.1f) rig.offsetRot.y = rig.offsetRot.y + speed * Input.GetAxis("MouseX") * 0.1f * Time.deltaTime;
+            if(Mathf.Abs(Input.GetAxis("1 Right Stick X")) > 0.1f) rig.offsetRot.y = rig.offsetRot.y + yawSpeed * Input.GetAxis("1 Right Stick X") * 1.5f * Time.deltaTime;
+            if(Mathf.Abs(Input.GetAxis("MouseX")) > 0.1f) rig.offsetRot.y = rig.offsetRot.y + yawSpeed * Input.GetAxis("MouseX") * 0.1f * Time.deltaTime;
 
             if (Input.GetKeyDown("'"))
             {
@@ -151,11 +151,11 @@ public class MainCameraRig2D : MonoBehaviour {
 
 
 
-        float speed2 = 30;
+        float pitchSpeed = 30;
             // Pitch is inverted so pushing the stick up tilts the view down; the -15..20 clamp is
             // deliberately asymmetric.
-            if(Mathf.Abs(Input.GetAxis("1 Right Stick Y")) > 0.1f) rig.offsetRot.x = rig.offsetRot.x + speed2 * Input.GetAxis("1 Right Stick Y") * -1 * 1.5f * Time.deltaTime;
-            if(Mathf.Abs(Input.GetAxis("MouseY")) > 0.1f) rig.offsetRot.x = rig.offsetRot.x + speed2 * Input.GetAxis("MouseY") * -1 * 0.1f * Time.deltaTime;
+            if(Mathf.Abs(Input.GetAxis("1 Right Stick Y")) > 0.1f) rig.offsetRot.x = rig.offsetRot.x + pitchSpeed * Input.GetAxis("1 Right Stick Y") * -1 * 1.5f * Time.deltaTime;
+            if(Mathf.Abs(Input.GetAxis("MouseY")) > 0.1f) rig.offsetRot.x = rig.offsetRot.x + pitchSpeed * Input.GetAxis("MouseY") * -1 * 0.1f * Time.deltaTime;
 
             if (Input.GetKeyDown("/"))
             {

@@ -30,18 +30,18 @@ public class MoveTester : MonoBehaviour
 		if(Input.GetAxis("Vertical") != 0)
 		{
 			// Scaled by deltaTime so speed is in units per second whatever the frame rate.
-			float velY				= actualself.position.y + (Input.GetAxis("Vertical") * debugMoveSpeed * Time.deltaTime); // Add velocity to current y position
+			float newY				= actualself.position.y + (Input.GetAxis("Vertical") * debugMoveSpeed * Time.deltaTime); // Add velocity to current y position
 			Vector3 newActualSelf	= actualself.position;
-			newActualSelf.y			= velY;
+			newActualSelf.y			= newY;
 			actualself.position		= newActualSelf;
 		}
 		
 		// Horizontal controls
 		if(Input.GetAxis("Horizontal") != 0)
 		{
-			float velX				= actualself.position.x + (Input.GetAxis("Horizontal") * debugMoveSpeed * Time.deltaTime); // Add velocity to current x position
+			float newX				= actualself.position.x + (Input.GetAxis("Horizontal") * debugMoveSpeed * Time.deltaTime); // Add velocity to current x position
 			Vector3 newActualSelf	= actualself.position;
-			newActualSelf.x			= velX;
+			newActualSelf.x			= newX;
 			actualself.position		= newActualSelf;
 		}
 	}

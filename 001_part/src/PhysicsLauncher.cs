@@ -35,20 +35,20 @@ public class PhysicsLauncher : MonoBehaviour{
 	/// later a velocity change of force along this transform's up is applied, so the launch height
 	/// does not depend on the incoming speed.
 	/// </summary>
-	IEnumerator OnTriggerEnter(Collider @object  ){
+	IEnumerator OnTriggerEnter(Collider other  ){
 		if (forceType == physicsType.Instant) {
-            if (@object.GetComponent<Rigidbody> () && 
-                @object.GetComponent<Rigidbody>().isKinematic == false && 
-                @object.GetComponent<Collider>() &&
-                @object != null && (object)@object != System.Reflection.Missing.Value) {
+            if (other.GetComponent<Rigidbody> () && 
+                other.GetComponent<Rigidbody>().isKinematic == false && 
+                other.GetComponent<Collider>() &&
+                other != null && (object)other != System.Reflection.Missing.Value) {
 
-                @object.GetComponent<Rigidbody> ().velocity = new Vector3 (0,0, 0);
+                other.GetComponent<Rigidbody> ().velocity = new Vector3 (0,0, 0);
 
 				// Waiting for the fixed update lets the zeroed velocity take effect before the
 				// impulse is added.
 				yield return new WaitForFixedUpdate();
-                if (@object != null && @object.GetComponent<Rigidbody>())
-                    @object.GetComponent<Rigidbody>().AddForce(this.transform.up * force, ForceMode.VelocityChange);
+                if (other != null && other.GetComponent<Rigidbody>())
+                    other.GetComponent<Rigidbody>().AddForce(this.transform.up * force, ForceMode.VelocityChange);
 
 				if (gameObject.GetComponent<AudioSource> ()) {
 					gameObject.GetComponent<AudioSource> ().Play ();
@@ -57,31 +57,31 @@ public class PhysicsLauncher : MonoBehaviour{
 		}
 	}
 
-	IEnumerator OnTriggerStay(Collider @object){
+	IEnumerator OnTriggerStay(Collider other){
 		if (forceType == physicsType.AntiGravity &&
-			@object.GetComponent<Rigidbody> () &&
-			@object != null) 
+			other.GetComponent<Rigidbody> () &&
+			other != null) 
 		{			
 			// Anti-gravity pull grows with the distance below the collider's top in local units,
 			// e.g. force 2, height 5, body at local y 1 gives 8 as acceleration; above the top it
 			// turns negative.
-			float adjustedForce = force *(gameObject.GetComponent<BoxCollider> ().size.y - transform.InverseTransformPoint(@object.transform.position).y);
+			float adjustedForce = force *(gameObject.GetComponent<BoxCollider> ().size.y - transform.InverseTransformPoint(other.transform.position).y);
 
 			yield return new WaitForFixedUpdate();
-			if (@object != null && @object.GetComponent<Rigidbody>())
-				@object.GetComponent<Rigidbody> ().AddForce (transform.up * adjustedForce, ForceMode.Acceleration);
+			if (other != null && other.GetComponent<Rigidbody>())
+				other.GetComponent<Rigidbody> ().AddForce (transform.up * adjustedForce, ForceMode.Acceleration);
         }
 
         if (forceType == physicsType.Wind && 
-            @object.GetComponent<Rigidbody>() &&
-            @object != null)
+            other.GetComponent<Rigidbody>() &&
+            other != null)
         {
             // Wind uses the same depth scaling but as a mass-dependent force, multiplied by 10.
-            float a = force * (gameObject.GetComponent<BoxCollider>().size.y - transform.InverseTransformPoint(@object.transform.position).y);
+            float adjustedForce = force * (gameObject.GetComponent<BoxCollider>().size.y - transform.InverseTransformPoint(other.transform.position).y);
 
             yield return new WaitForFixedUpdate();
-            if (@object != null && @object.GetComponent<Rigidbody>())
-                @object.GetComponent<Rigidbody>().AddForce(transform.up * (a * 10) , ForceMode.Force);
+            if (other != null && other.GetComponent<Rigidbody>())
+                other.GetComponent<Rigidbody>().AddForce(transform.up * (adjustedForce * 10) , ForceMode.Force);
         }
     }
 

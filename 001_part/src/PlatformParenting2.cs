@@ -72,17 +72,17 @@ public class PlatformParenting2 : MonoBehaviour
 		RemoveParent(col.gameObject);
 	}
 
-	public virtual void SetParent(GameObject i)
+	public virtual void SetParent(GameObject child)
 	{
-		i.transform.parent = transform;
+		child.transform.parent = transform;
 	}
 
-	public virtual void RemoveParent(GameObject i)
+	public virtual void RemoveParent(GameObject child)
 	{
 		// Objects without a rigidbody keep their parent.
-		if (i.GetComponent<Rigidbody>())
+		if (child.GetComponent<Rigidbody>())
 		{
-			i.transform.parent = null;
+			child.transform.parent = null;
 		}
 	}
 

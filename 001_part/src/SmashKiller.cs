@@ -43,10 +43,10 @@ public class SmashKiller : MonoBehaviour			// Special class for smashers in Crit
 				if (a == b)
 				{
 					// Damage the object
-					IDamageable dtma	= (IDamageable)a.GetComponent(typeof(IDamageable));
+					IDamageable damageable	= (IDamageable)a.GetComponent(typeof(IDamageable));
 					// A collider in both lists is matched once per overlap pass, so it is damaged
 					// once each callback.
-					if (dtma != null) damage.ApplyDamage(dtma);
+					if (damageable != null) damage.ApplyDamage(damageable);
 				}
 					
 			}

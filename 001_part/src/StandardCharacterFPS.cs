@@ -153,17 +153,17 @@ public partial class StandardCharacterFPS : MonoBehaviour
 
     public virtual void OrientCamToPlayer2D()
     {
-        Transform playerPosition = (Transform)base.GetComponent(typeof(Transform));
+        Transform playerTransform = (Transform)base.GetComponent(typeof(Transform));
 
         //Orient player camera to match dimension
-        Quaternion orientation = Quaternion.LookRotation(playerPosition.up, -Vector3.forward) * Quaternion.AngleAxis(90f, Vector3.right);
+        Quaternion orientation = Quaternion.LookRotation(playerTransform.up, -Vector3.forward) * Quaternion.AngleAxis(90f, Vector3.right);
 
         localCameraParent.rotation = orientation;
     }
 
     public virtual void OrientCamToPlayer3D()
     {
-        Transform playerPosition = (Transform)base.GetComponent(typeof(Transform));
+        Transform playerTransform = (Transform)base.GetComponent(typeof(Transform));
 
         //Rotate to the angle of the normal we've received
         gControl.control.OrientToNormal(localCameraParent, gControl.targetNormal, 5f * Time.deltaTime);

@@ -166,8 +166,7 @@ public class StandardMover
 	/// </summary>
 	public virtual void MovePlanar(Rigidbody obj,Vector3 dir, float speed, float accel)
     {
-        var multiplier = dir * speed;
-        RBMoveFull(obj, multiplier, accel);
+        RBMoveFull(obj, dir * speed, accel);
     }
 
 	/// <summary>
@@ -176,9 +175,9 @@ public class StandardMover
 	/// </summary>
 	public virtual void MovePlanarAdditive(Rigidbody obj,Vector3 dir,float speed, float accel)
 	{
-        var multiplier = dir * speed;
-        RBMoveXAdd(obj, multiplier, accel);
-        RBMoveZAdd(obj, multiplier, accel);
+        var velocity = dir * speed;
+        RBMoveXAdd(obj, velocity, accel);
+        RBMoveZAdd(obj, velocity, accel);
     }
 
 	//AutoRotate // takes direction by transform and current objects up vector, like search parameters for flat surfaces

@@ -71,10 +71,7 @@ public class TeleporterDoor01 : MonoBehaviour
 			transitionCanvasInstance = (GameObject)UnityEngine.Object.Instantiate(transitionCanvasPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity);
 			// The fade canvas shares this door's parent rather than being its child.
 			transitionCanvasInstance.transform.parent = transform.parent;
-			FadeControl temp = (FadeControl)transitionCanvasInstance.GetComponent(typeof(FadeControl));
-			{
-				fadeControl = temp;
-			}
+			fadeControl = (FadeControl)transitionCanvasInstance.GetComponent(typeof(FadeControl));
 		}
 		// The initial state is applied through UnlockState so the enable and disable lists match
 		// it from the start.

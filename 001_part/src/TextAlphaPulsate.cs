@@ -46,10 +46,10 @@ public class TextAlphaPulsate : MonoBehaviour
 	public virtual void AlphaBlend()
 	{
 		curveTime += Time.deltaTime * speedMultiplier;
-		float t1 = alphaCurve.Evaluate(curveTime);
-		float t2 = alphaCurve.keys[alphaCurve.length - 1].time;
-		currentColor.a = originalColor.a * t1;
-		if (curveTime >= t2)
+		float curveValue = alphaCurve.Evaluate(curveTime);
+		float loopLength = alphaCurve.keys[alphaCurve.length - 1].time;
+		currentColor.a = originalColor.a * curveValue;
+		if (curveTime >= loopLength)
 		{
 			curveTime = 0;
 		}
@@ -58,13 +58,13 @@ public class TextAlphaPulsate : MonoBehaviour
 	public virtual void ColorBlend()
 	{
 		curveTime += Time.deltaTime * speedMultiplier;
-		float t1 = alphaCurve.Evaluate(curveTime);
+		float curveValue = alphaCurve.Evaluate(curveTime);
 		// The loop period is fixed at 1 second of curve time regardless of the curve's actual
 		// keys.
-		float t2 = 1f;
-		currentColor = Color.Lerp(originalColor, secondColor, t1 / t2);
+		float loopLength = 1f;
+		currentColor = Color.Lerp(originalColor, secondColor, curveValue / loopLength);
 		uiText.color = currentColor;
-		if (curveTime >= t2)
+		if (curveTime >= loopLength)
 		{
 			curveTime = 0;
 		}

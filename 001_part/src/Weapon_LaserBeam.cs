@@ -106,7 +106,7 @@ public class Weapon_LaserBeam : Weapon_EnergyBase, IWeapon
   				EnableLaser();
   				RaycastHit hit = DoRaycast();
   				
-  				LaserVFX2(hit);
+  				LaserVFX(hit);
   				
   				if (!damageTimer.state) {
   					if (hit.collider != null) {
@@ -170,7 +170,7 @@ public class Weapon_LaserBeam : Weapon_EnergyBase, IWeapon
   	/// The texture's x scale is half the hit distance, so a hit at 20 units tiles the texture 10
   	/// times. On a miss the drawn length is used instead.
   	/// </summary>
-  	public virtual void LaserVFX2(RaycastHit hit) {
+  	public virtual void LaserVFX(RaycastHit hit) {
   		if (hit.collider != null) {
   			laserEnd.position = hit.point; 
   			laserEnd.rotation = firespot.rotation;

@@ -140,7 +140,7 @@ public class Weapon_Selector : MonoBehaviour, IWeapon
 		
 	}
 	
-	private void WeaponControl1() {
+	private void KeyboardMouseWeaponControl() {
 		IWeapon weap;
 		weap = selectedWeapon;
 		
