@@ -69,8 +69,7 @@ public class BasicSensor
 	public virtual Vector3 SlopeVector (RaycastHit hit, Vector3 dir)
 	{
 		var reflectVec = Vector3.Reflect (dir,hit.normal);
-		var slideVec = reflectVec + dir;
-		return slideVec;
+		return reflectVec + dir;
 	}
 	
 	public virtual void SendRBSweep (Rigidbody rb, Vector3 dir)

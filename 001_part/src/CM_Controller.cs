@@ -53,8 +53,7 @@ public class CM_VirtualController
     /// </summary>
     public virtual CM_VirtualController CleanCopy ()
     {
-        var copy = new CM_VirtualController() ;
-        return copy;
+        return new CM_VirtualController() ;
     }
 }
 
@@ -83,8 +82,7 @@ public class CM_VirtualButton
     /// </summary>
     public virtual CM_VirtualButton CleanCopy ()
     {
-            var copy = new CM_VirtualButton() ;
-                return copy;
+        return new CM_VirtualButton() ;
     }
 }
 
@@ -129,7 +127,6 @@ public class CM_VirtualStick
         
     public virtual CM_VirtualStick CleanCopy ()
     {
-        var copy = new CM_VirtualStick() ;
-        return copy;
+        return new CM_VirtualStick() ;
     }
 }

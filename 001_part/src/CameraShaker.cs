@@ -89,15 +89,13 @@ public class CameraShaker : MonoBehaviour
 		float xPos = Random.Range(0 - shakeRange.pos.x, 0 + shakeRange.pos.x);
 		float yPos = Random.Range(0 - shakeRange.pos.y, 0 + shakeRange.pos.y);
 		float zPos = Random.Range(0 - shakeRange.pos.z, 0 + shakeRange.pos.z);
-		Vector3 targetPos = new Vector3(xPos, yPos, zPos);
-		targetShake = targetPos;
+		targetShake = new Vector3(xPos, yPos, zPos);
 
 
 		float xRot = Random.Range(0 - shakeRange.rot.x, 0 + shakeRange.rot.x);
 		float yRot = Random.Range(0 - shakeRange.rot.y, 0 + shakeRange.rot.y);
 		float zRot = Random.Range(0 - shakeRange.rot.z, 0 + shakeRange.rot.z);
-		Vector3 targetRot = new Vector3(xRot, yRot, zRot);
-		rig.shake.rot = targetRot;
+		rig.shake.rot = new Vector3(xRot, yRot, zRot);
 	}
 
 	/// <summary>

@@ -20,8 +20,7 @@ public class DropdownResolution : MonoBehaviour
 			// Only width and height are shown, so entries that differ only in refresh rate look
 			// the same.
 			string option = "" + nativeResolutions[i].width + " x " + nativeResolutions[i].height;
-			Dropdown.OptionData option1 = new Dropdown.OptionData (option);
-			dropdown.options.Add (option1);
+			dropdown.options.Add (new Dropdown.OptionData (option));
 		}
 	}
 }

@@ -71,8 +71,7 @@ public class VirtualStick
 
     public virtual VirtualStick CleanCopy()
     {
-        var newStick = new VirtualStick();
-        return newStick;
+        return new VirtualStick();
     }
 
     public virtual void UpdateStickButtons(MonoBehaviour controller)
@@ -271,8 +270,7 @@ public class VirtualController
     /// </summary>
     public virtual VirtualController CleanCopy()
     {
-        var newController = new VirtualController();
-        return newController;
+        return new VirtualController();
     }
 
 }

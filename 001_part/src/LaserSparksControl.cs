@@ -85,29 +85,24 @@ public class LaserSparksControl : MonoBehaviour{
 
 	//disables all components to prevent overlap with other sparks on other raycasts
 	public virtual void DisableLaser(){
-		bool boolean;
-		boolean = false;
 		if(ps != null)
 			ps.Stop ();
 		if (lght != null)
-			lght.enabled = boolean;
+			lght.enabled = false;
 		if(snd != null)
-			snd.enabled = boolean;
+			snd.enabled = false;
 		if(flr != null)
-			flr.enabled = boolean;
+			flr.enabled = false;
 	}
 	
 	public virtual void EnableLaser(){
-		bool boolean;
-		boolean = true;
-		
 		if(ps != null)
 			ps.Play ();
 		// Unlike DisableLaser, these references are not null-checked, so all three instances need
 		// their components.
-		lght.enabled = boolean;
-		snd.enabled = boolean;
-		flr.enabled = boolean;
+		lght.enabled = true;
+		snd.enabled = true;
+		flr.enabled = true;
 	}
 
 	//Spark movement are handled with Laser Raycasting, more control over collisions

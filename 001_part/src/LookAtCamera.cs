@@ -29,7 +29,6 @@ public class LookAtCamera : MonoBehaviour
 
 	public virtual void findCamera()
 	{
-		GameObject obj = GameObject.FindWithTag("MainCamera");
-		mainCamera = obj.transform;
+		mainCamera = GameObject.FindWithTag("MainCamera").transform;
 	}
 }

@@ -44,9 +44,8 @@ public class ProjectileRemoteControl
 		Debug.Log("Detonate All Grenades");
 		
 		//Detonate all of them in a loop
-		foreach (GameObject projve in liveProjectiles)
+		foreach (GameObject proj in liveProjectiles)
 		{
-			GameObject proj			= projve as GameObject;
 			proj.SendMessage("AutoDestruct", SendMessageOptions.DontRequireReceiver);
 		}
 	}

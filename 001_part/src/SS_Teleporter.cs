@@ -51,9 +51,7 @@ public class SS_Teleporter : MonoBehaviour
 	/// </summary>
 	public void SetTarget(Transform newTransform)
 	{
-		Transform newDest;
-		newDest = newTransform;
-        player = newDest;
+        player = newTransform;
 	}
 
     public void SetDestination(Transform newTransform)

@@ -55,8 +55,7 @@ public class StandardCharacter2D : MonoBehaviour {
         {
         // Starts from a copy of the default state so disabled control yields neutral input instead
         // of the last frame's buttons.
-        VirtualController resetController = defaultControlState.DeepCopy();
-        localInput = resetController;
+        localInput = defaultControlState.DeepCopy();
         // Deep copy isolates this frame's input from later writes to the shared remote controller,
         // such as the bot releasing its jump button.
         if (activeMasterControl && enableControl) localInput = remoteInput.DeepCopy();

@@ -195,9 +195,8 @@ public class StandardMover
         		
 		// Computed but not used below.
 		var azimut = Quaternion.FromToRotation (obj.up, upNorm) * obj.rotation ;//azimut correction
-		var jPos = stickAngle; //controller correction
 
-        RotateToTarget (obj, rot * jPos, rotSpeed);
+        RotateToTarget (obj, rot * stickAngle, rotSpeed); //controller correction
     }
 	  
 	//Old

@@ -31,7 +31,6 @@ public class UVCameraFacingBillboard : MonoBehaviour
 
 	public virtual void findCamera()
 	{
-		GameObject obj = GameObject.FindWithTag("MainCamera");
-		mainCamera = obj.transform;
+		mainCamera = GameObject.FindWithTag("MainCamera").transform;
 	}
 }

@@ -25,7 +25,6 @@ public class VirtualButton
 	/// </summary>
 	public virtual VirtualButton CleanCopy ()
 	{
-		VirtualButton other = new VirtualButton ();
-		return other;
+		return new VirtualButton ();
 	}
 }
