@@ -98,13 +98,11 @@ public class Flashlight : MonoBehaviour
 	{
 		for (int i = 0; i < directLights.Length; i++) 
 		{
-			var l = directLights[i].GetComponent (typeof(Light)) as Light;
 			directLights[i].gameObject.SetActive (false);
 		}
 
 		for (int i = 0; i < indirectLights.Length; i++)
 		{
-			var l = indirectLights[i].GetComponent (typeof(Light)) as Light;
 			indirectLights[i].gameObject.SetActive (false);
 		}
 

@@ -112,7 +112,7 @@ public class GravitySurfaceNew : MonoBehaviour
     //Returns the normal direction of the polygonal surface
     public virtual void GetNearestNormal()
     {
-        float meshIndex;
+        int meshIndex;
         for (int i = 0; i < objectsInZone.Count; i++)
         {
             Collider affectedObject = objectsInZone[i];
@@ -133,15 +133,15 @@ public class GravitySurfaceNew : MonoBehaviour
                 //Cycle through vertices to find the nearest to our object
                 for (meshIndex = 0; meshIndex < meshVertices.Count; meshIndex++)
                 {
-                    float nextdist = Vector3.Distance(((Transform)(mesh.GetComponent(typeof(Transform)))).TransformPoint(meshVertices[((int)(meshIndex))]), ((Transform)(affectedObject.GetComponent(typeof(Transform)))).position); //Get the Distance from Raycast hit to Vertex
+                    float nextdist = Vector3.Distance(((Transform)(mesh.GetComponent(typeof(Transform)))).TransformPoint(meshVertices[meshIndex]), ((Transform)(affectedObject.GetComponent(typeof(Transform)))).position); //Get the Distance from Raycast hit to Vertex
 
                     //If the vertex we're looking at is at least as close as the previous, it becomes the new nearest
                     if (nextdist <= dist)
                     {
                         // The normal is converted to world space with TransformDirection, which
                         // keeps it unit length under non-uniform scale, unlike TransformVector.
-                        gravNormal = ((Transform)(mesh.GetComponent(typeof(Transform)))).TransformDirection(meshNormals[((int)(meshIndex))]);
-                        gravNormalPosition = ((Transform)(mesh.GetComponent(typeof(Transform)))).TransformPoint(meshVertices[((int)(meshIndex))]);
+                        gravNormal = ((Transform)(mesh.GetComponent(typeof(Transform)))).TransformDirection(meshNormals[meshIndex]);
+                        gravNormalPosition = ((Transform)(mesh.GetComponent(typeof(Transform)))).TransformPoint(meshVertices[meshIndex]);
 
                         dist = nextdist;
                     }

@@ -104,13 +104,13 @@ public class GravityZoneOrbital2 : MonoBehaviour
     public virtual void RemoveObject(Collider other)
     {
         //Remove any objects using this zone that are passing through in order to clean up the array list
-        for (float i = 0; i < objectsInZone.Count; i++)
+        for (int i = 0; i < objectsInZone.Count; i++)
         {
-            Collider newCollider = objectsInZone[((int)(i))] as Collider;
+            Collider newCollider = objectsInZone[i] as Collider;
 
             if (newCollider == other)
             {
-                objectsInZone.RemoveAt((int)(i));
+                objectsInZone.RemoveAt(i);
 
                 //Toggle the state of all applicable objects inside the zone
                 ToggleGravity(newCollider, true);
@@ -123,14 +123,14 @@ public class GravityZoneOrbital2 : MonoBehaviour
     public virtual void RemoveDeactivatedObjects()
     {
         //Cycle through the list, removing any indexes that are null
-        for (float i = 0; i < objectsInZone.Count; i++)
+        for (int i = 0; i < objectsInZone.Count; i++)
         {
-            Collider newCollider = objectsInZone[((int)(i))] as Collider;
+            Collider newCollider = objectsInZone[i] as Collider;
 
             //Make sure target object is a not null and is disabled
             if (newCollider != null && newCollider.gameObject.activeSelf == false)
             {
-                objectsInZone.RemoveAt((int)(i));
+                objectsInZone.RemoveAt(i);
 
                 //Toggle the state of all applicable objects inside the zone
                 ToggleGravity(newCollider, true);
@@ -143,7 +143,7 @@ public class GravityZoneOrbital2 : MonoBehaviour
 
             //Make sure the target is not null
             if (newCollider == null)
-                objectsInZone.RemoveAt((int)i);
+                objectsInZone.RemoveAt(i);
         }
     }
 

@@ -106,8 +106,6 @@ public class StandardCharacter2D : MonoBehaviour {
     public virtual void Move(float stickAxis)
     {
         float tilt = Mathf.Abs(stickAxis);
-        Transform trans = (Transform)GetComponent(typeof(Transform));
-        Rigidbody rb = (Rigidbody)GetComponent(typeof(Rigidbody));
 
         RotateCam(stickAxis);
 
@@ -129,8 +127,6 @@ public class StandardCharacter2D : MonoBehaviour {
     public virtual void RotateCam(float stickAxis)
     {
         float tilt = Mathf.Abs(stickAxis);
-        Transform trans = (Transform)GetComponent(typeof(Transform));
-        Rigidbody rb = (Rigidbody)GetComponent(typeof(Rigidbody));
 
         if(tilt > 0.1f) localCam.RotateCamera(stickAxis);
 
@@ -139,7 +135,6 @@ public class StandardCharacter2D : MonoBehaviour {
     public virtual void FaceCamera()
     {
         Transform trans = (Transform)GetComponent(typeof(Transform));
-        Rigidbody rb = (Rigidbody)GetComponent(typeof(Rigidbody));
         localCam.OrientCamToPlayer2D(trans);
         movement.FaceDirection(trans, localCam.localCamera);
     }

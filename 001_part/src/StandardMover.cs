@@ -193,9 +193,6 @@ public class StandardMover
 		
 		rot = Quaternion.LookRotation (normDir,obj.up);
         		
-		// Computed but not used below.
-		var azimut = Quaternion.FromToRotation (obj.up, upNorm) * obj.rotation ;//azimut correction
-
         RotateToTarget (obj, rot * stickAngle, rotSpeed); //controller correction
     }
 	  
@@ -228,7 +225,6 @@ public class StandardMover
 
 	public virtual void RBJump3(Rigidbody obj,Vector3 dir,float accel)
 	{
-		float a  = accel;
 		Vector3 vel = obj.velocity;
 		Vector3 acc = obj.GetComponent <Transform>().InverseTransformDirection (vel);
         // Sets local vertical speed to the length of dir, whatever its direction.

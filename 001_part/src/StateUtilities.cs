@@ -161,7 +161,6 @@ public class StateUtilities : BaseGameState
     {
         StateUtilities.SetPause(false);
         OpenDefaultLoader();
-        asyncMain = new AsyncOperation();
         asyncMain = SceneManager.LoadSceneAsync(SceneManager.GetActiveScene().name);
         SetSceneActivation(false);
     }
@@ -170,7 +169,6 @@ public class StateUtilities : BaseGameState
     {
         StateUtilities.SetPause(false);
         OpenDefaultLoader();
-        asyncMain = new AsyncOperation();
         asyncMain = SceneManager.LoadSceneAsync(scene);
         SetSceneActivation(false);
     }
@@ -178,7 +176,6 @@ public class StateUtilities : BaseGameState
     {
         StateUtilities.SetPause(false);
         OpenDefaultLoader();
-        asyncMain = new AsyncOperation();
         asyncMain = SceneManager.LoadSceneAsync(scene);
         SetSceneActivation(false);
     }
