@@ -28,10 +28,9 @@ public class ObjectPoolSystem : MonoBehaviour
     public void Initialize()
     {
         poolSize = 0;
-        ObjectPoolConfig configAlt = config;
         // The config asset is copied so currentAmount changes at runtime don't write back into the
         // shared asset.
-        config = Instantiate(configAlt) as ObjectPoolConfig;
+        config = Instantiate(config) as ObjectPoolConfig;
         instance = this;
         foreach (PoolCategory item in config.allCategories)
         {
@@ -104,13 +103,12 @@ public class ObjectPoolSystem : MonoBehaviour
 			// Scanning from the back picks the least recently used match first.
 			for (int i = pool.Count - 1; i >= 0; i--)
 			{
-				PooledObject tempObj = pool[i];
 				if (pool[i].index == a && !pool[i].instance.activeSelf)
 				{
 					obj = pool[i].instance;
 					obj.SetActive(true);
 					obj.SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
-					tempObj = pool[i];
+					PooledObject tempObj = pool[i];
 					pool.RemoveAt(i);
 					// Moving the entry to the front marks it as newest.
 					pool.Insert(0, tempObj);
@@ -120,7 +118,6 @@ public class ObjectPoolSystem : MonoBehaviour
 
    			for (int i = pool.Count - 1; i >= 0; i--)
 			{
-				PooledObject tempObj = pool[i];
 				// This branch depends only on limits, so the first loop pass always creates while
 				// the pool and category have room.
 				if (poolSize < config.maxPoolSize && config.allCategories[a].currentAmount < config.allCategories[a].maxAmount && autoExpand)
@@ -160,7 +157,6 @@ public class ObjectPoolSystem : MonoBehaviour
 			}
 			for (int i = pool.Count - 1; i >= 0; i--)
 			{
-				PooledObject tempObj = pool[i];
 				// Takes the oldest object of category a even while it is active, restarting it in
 				// place.
 				if (reuseActive)
@@ -170,7 +166,7 @@ public class ObjectPoolSystem : MonoBehaviour
 						obj = pool[i].instance;
 						obj.SetActive(true);
 						obj.SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
-						tempObj = pool[i];
+						PooledObject tempObj = pool[i];
 						pool.RemoveAt(i);
 						pool.Insert(0, tempObj);
 						return obj;
