@@ -108,14 +108,13 @@ public class KeyValueString
 
         if(!isKeyAlreadyAdded)
         {
-            KeyValuePairString newKeyValuePairString = new KeyValuePairString(keyName, valueName);
-            keyValuePairs.Add(newKeyValuePairString);
+            keyValuePairs.Add(new KeyValuePairString(keyName, valueName));
         }
     }
 
     public void Remove(string keyName)
     {
-        KeyValuePairString newPair = null;
+        KeyValuePairString pairToRemove = null;
 
         // The loop has no break, so the last pair with this key is removed, while lookups use the
         // first. Only one pair is removed per call.
@@ -123,13 +122,13 @@ public class KeyValueString
         {
             if (keyValuePairs[i].key == keyName)
             {
-                newPair = keyValuePairs[i];
+                pairToRemove = keyValuePairs[i];
             }
         }
 
-        if(newPair != null)
+        if(pairToRemove != null)
         {
-            keyValuePairs.Remove(newPair);
+            keyValuePairs.Remove(pairToRemove);
             return;
         }
 

@@ -98,9 +98,8 @@ public class LoadSceneFromList : MonoBehaviour {
             progress = asyncOp.progress / 0.9f; //The progress variable goes from 0 to 0.9, then if allowSceneActivation is false, it remains at 0.9, so this has to be done to get from 0 to 1
 
             elapsedTime += Time.deltaTime;
-            float timePercentage = elapsedTime / minimumDuration;
 
-            totalPercentage = progress / 1.0f;
+            totalPercentage = progress;
 
             loadingBar.fillAmount = totalPercentage;
 
