@@ -97,22 +97,12 @@ public class PlatformParenting2 : MonoBehaviour
 	/// </summary>
 	public virtual void ClearAll()
 	{
-		var enumerator = newChildren.GetEnumerator();
-		try
+		foreach (GameObject child in newChildren)
 		{
-			while (enumerator.MoveNext())
+			if (child != null)
 			{
-				GameObject child = enumerator.Current;
-				if (child != null)
-				{
-					child.transform.parent = null;
-				}
+				child.transform.parent = null;
 			}
-		}
-		finally
-		{
-			var disposable = enumerator as IDisposable;
-			if (disposable != null) disposable.Dispose();
 		}
 		newChildren.Clear();
 	}

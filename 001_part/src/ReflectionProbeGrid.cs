@@ -51,21 +51,9 @@ public class ReflectionProbeGrid : MonoBehaviour
 		origin = GetComponent<Transform>();
 		// Destroy is deferred to the end of the frame, so the children are still present while
 		// this loop walks them.
-		var enumerator = origin.GetEnumerator();
-		try
+		foreach (Transform child in origin)
 		{
-			while (enumerator.MoveNext())
-			{
-				Transform child = (Transform)enumerator.Current;
-				{
-					UnityEngine.Object.Destroy(child.gameObject);
-				}
-			}
-		}
-		finally
-		{
-			var disposable = enumerator as IDisposable;
-			if (disposable != null) disposable.Dispose();
+			UnityEngine.Object.Destroy(child.gameObject);
 		}
 	}
 

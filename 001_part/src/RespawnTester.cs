@@ -35,22 +35,12 @@ public class RespawnTester : MonoBehaviour
 	/// </summary>
 	public virtual void RespawnDead()
 	{
-		var enumerator = ((IEnumerable)objects).GetEnumerator();
-		try
+		foreach (HealthScript child in objects)
 		{
-			while (enumerator.MoveNext())
+			if (child.healthBasic.isDead)
 			{
-				HealthScript child = (HealthScript)enumerator.Current;
-				if (child.healthBasic.isDead)
-				{
-					child.Reset();
-				}
+				child.Reset();
 			}
-		}
-		finally
-		{
-			var disposable = enumerator as IDisposable;
-			if (disposable != null) disposable.Dispose();
 		}
 	}
 
@@ -69,26 +59,14 @@ public class RespawnTester : MonoBehaviour
 		}
 		if (canRespawn)
 		{
-			var enumerator = ((IEnumerable)objects).GetEnumerator();
-			try
+			foreach (HealthScript child in objects)
 			{
-				while (enumerator.MoveNext())
+				// onRespawn fires once per member, not once for the group.
+				child.Reset();
+				if (onRespawn != null)
 				{
-					HealthScript child = (HealthScript)enumerator.Current;
-					{
-						// onRespawn fires once per member, not once for the group.
-						child.Reset();
-						if (onRespawn != null)
-						{
-							onRespawn.Invoke();
-						}
-					}
+					onRespawn.Invoke();
 				}
-			}
-			finally
-			{
-				var disposable = enumerator as IDisposable;
-				if (disposable != null) disposable.Dispose();
 			}
 			Debug.Log("Respawned all objects");
 		}
@@ -105,27 +83,15 @@ public class RespawnTester : MonoBehaviour
 
 	public virtual void ResetGroup()
 	{
-		var enumerator = ((IEnumerable)objects).GetEnumerator();
-		try
+		foreach (HealthScript child in objects)
 		{
-			while (enumerator.MoveNext())
+			// Death runs before Reset when killOnReset is set, so living members also go
+			// through their death handling.
+			if (killOnReset)
 			{
-				HealthScript child = (HealthScript)enumerator.Current;
-				{
-					// Death runs before Reset when killOnReset is set, so living members also go
-					// through their death handling.
-					if (killOnReset)
-					{
-						child.Death();
-					}
-					child.Reset();
-				}
+				child.Death();
 			}
-		}
-		finally
-		{
-			var disposable = enumerator as IDisposable;
-			if (disposable != null) disposable.Dispose();
+			child.Reset();
 		}
 	}
 }

@@ -180,37 +180,13 @@ public class TeleporterDoor01 : MonoBehaviour
 	{
 		if (open)
 		{
-			var enumerator = ((IEnumerable)objectsToEnable).GetEnumerator();
-			try
+			foreach (GameObject child in objectsToEnable)
 			{
-				while (enumerator.MoveNext())
-				{
-					GameObject child = (GameObject)enumerator.Current;
-					{
-						child.SetActive(true);
-					}
-				}
+				child.SetActive(true);
 			}
-			finally
+			foreach (GameObject child in objectsToDisable)
 			{
-				var disposable = enumerator as IDisposable;
-				if (disposable != null) disposable.Dispose();
-			}
-			var enumerator2 = ((IEnumerable)objectsToDisable).GetEnumerator();
-			try
-			{
-				while (enumerator2.MoveNext())
-				{
-					GameObject child2 = (GameObject)enumerator2.Current;
-					{
-						child2.SetActive(false);
-					}
-				}
-			}
-			finally
-			{
-				var disposable2 = enumerator2 as IDisposable;
-				if (disposable2 != null) disposable2.Dispose();
+				child.SetActive(false);
 			}
 			if (animator != null)
 			{
@@ -225,37 +201,13 @@ public class TeleporterDoor01 : MonoBehaviour
 		}
 		if (!open)
 		{
-			var enumerator3 = ((IEnumerable)objectsToEnable).GetEnumerator();
-			try
+			foreach (GameObject child in objectsToEnable)
 			{
-				while (enumerator3.MoveNext())
-				{
-					GameObject child3 = (GameObject)enumerator3.Current;
-					{
-						child3.SetActive(false);
-					}
-				}
+				child.SetActive(false);
 			}
-			finally
+			foreach (GameObject child in objectsToDisable)
 			{
-				var disposable3 = enumerator3 as IDisposable;
-				if (disposable3 != null) disposable3.Dispose();
-			}
-			var enumerator4 = ((IEnumerable)objectsToDisable).GetEnumerator();
-			try
-			{
-				while (enumerator4.MoveNext())
-				{
-					GameObject child4 = (GameObject)enumerator4.Current;
-					{
-						child4.SetActive(true);
-					}
-				}
-			}
-			finally
-			{
-				var disposable4 = enumerator4 as IDisposable;
-				if (disposable4 != null) disposable4.Dispose();
+				child.SetActive(true);
 			}
 			if (animator != null)
 			{
