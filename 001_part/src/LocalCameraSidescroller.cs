@@ -45,19 +45,19 @@ public class LocalCameraSidescroller
 		localCamera.localEulerAngles = new Vector3(0, Mathf.Sign(stickXValue) * 90, 0);
 	}
 	
-	public virtual void FPSRotateCameraHor ( float stickYValue )
+	public virtual void FPSRotateCameraHor ( float stickXValue )
 	{
 		Vector3 angles = localCamera.localEulerAngles;
 		// Full deflection turns 360 degrees per second.
-		angles.y = angles.y + (stickYValue * Time.deltaTime * 360);
+		angles.y = angles.y + (stickXValue * Time.deltaTime * 360);
 		localCamera.localEulerAngles = angles;
 	}
 	
-	public virtual void FPSRotateCameraVert ( float stickXValue )
+	public virtual void FPSRotateCameraVert ( float stickYValue )
 	{
 		Vector3 angles = localCamera.localEulerAngles;
 		// Subtracted so positive input pitches up.
-		angles.x = angles.x - (stickXValue * Time.deltaTime * 360);
+		angles.x = angles.x - (stickYValue * Time.deltaTime * 360);
 		localCamera.localEulerAngles = angles;
 	}
 	

@@ -52,8 +52,7 @@ public partial class StandardCharacterFPS : MonoBehaviour
 
         OrientCamToPlayer3D();
 
-        // Mouse X drives the yaw and Mouse Y drives the pitch. The parameter names are swapped
-        // relative to what they carry.
+        // Mouse X drives the yaw and Mouse Y drives the pitch.
         FPSRotateCameraHor(Input.GetAxis("Mouse X"));
         FPSRotateCameraVert(Input.GetAxis("Mouse Y"));
 
@@ -179,11 +178,11 @@ public partial class StandardCharacterFPS : MonoBehaviour
 
     //Rotate camera horizontally (around character up)
     //Rotation is affected by framerate, so we make the rotation speed consistent by multiplying the input by deltaTime
-    public virtual void FPSRotateCameraHor(float stickYValue)
+    public virtual void FPSRotateCameraHor(float stickXValue)
     {
         // Input is scaled by 360 degrees per second. For example, an input of 0.5 at 60 fps adds 3
         // degrees.
-        float camRotation = localCamera.localEulerAngles.y + stickYValue * Time.deltaTime * 360;
+        float camRotation = localCamera.localEulerAngles.y + stickXValue * Time.deltaTime * 360;
 
         //Rotate the child camera by modifying local euler angles
         Vector3 localEulerAngles = localCamera.localEulerAngles;
@@ -191,11 +190,11 @@ public partial class StandardCharacterFPS : MonoBehaviour
         localCamera.localEulerAngles = localEulerAngles;
     }
 
-    public virtual void FPSRotateCameraVert(float stickXValue)
+    public virtual void FPSRotateCameraVert(float stickYValue)
     {
         // This subtracts so that moving the mouse up lowers pitch on X. Pitch has no clamp, so the
         // camera can flip past vertical.
-        float camRotation = localCamera.localEulerAngles.x - stickXValue * Time.deltaTime * 360;
+        float camRotation = localCamera.localEulerAngles.x - stickYValue * Time.deltaTime * 360;
 
         //Rotate the child camera by modifying local euler angles
         Vector3 localEulerAngles = localCamera.localEulerAngles;
