@@ -162,8 +162,6 @@ public partial class StandardCharacterFPS : MonoBehaviour
 
     public virtual void OrientCamToPlayer3D()
     {
-        Transform playerTransform = (Transform)base.GetComponent(typeof(Transform));
-
         //Rotate to the angle of the normal we've received
         gControl.control.OrientToNormal(localCameraParent, gControl.targetNormal, 5f * Time.deltaTime);
     }
