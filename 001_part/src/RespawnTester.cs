@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
-using System.Collections;
 
 /// <summary>
 /// Respawns or resets a fixed set of HealthScript objects.
